@@ -1,0 +1,13 @@
+/// <summary>
+/// Pairs an integer event id with an untyped payload; receivers cast data to the type they expect.
+/// </summary>
+public class LTEvent
+{
+    public int id;
+    public object data;
+    public LTEvent(int id, object data)
+    {
+        this.id = id;
+        this.data = data;
+    }
+}
