@@ -51,4 +51,3 @@ public static class ObjectPool
 	}
 }
 
-namespace SUPERCharacter { }

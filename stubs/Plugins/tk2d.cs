@@ -70,6 +70,7 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	public void Play() { if (clips.Count > 0) Play(clips[0]); }
 	public void Play(string name) { Play(GetClipByName(name)); }
 	public void Play(tk2dSpriteAnimationClip clip) { PlayFrom(clip, 0f); }
+	public void PlayFrom(float time) { PlayFrom(playing ?? (clips.Count > 0 ? clips[0] : null), time); }
 	public void PlayFrom(string name, float time) { PlayFrom(GetClipByName(name), time); }
 
 	public void PlayFrom(tk2dSpriteAnimationClip clip, float time)

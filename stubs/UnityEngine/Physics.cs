@@ -191,6 +191,7 @@ namespace UnityEngine
 		}
 
 		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance) { return RaycastAll(new Ray(origin, direction), distance); }
 
 		/// <summary>Rays go along z, as a camera looking at the game's plane casts them.</summary>
 		public static RaycastHit[] RaycastAll(Ray ray, float distance)
