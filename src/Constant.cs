@@ -70,11 +70,11 @@ public static class Constant
 	/// </summary>
 	public static class BulletSpeed
 	{
-		public const float HarpoonSpeed = 600f;
-		public const float PistolSpeed = 700f;
-		public const float ShotGunSpeed = 650f;
-		public const float SubMachineSpeed = 800f;
-		public const float AssaultSpeed = 900f;
+		public const float HarpoonSpeed = 25f;
+		public const float PistolSpeed = 30f;
+		public const float ShotGunSpeed = 28f;
+		public const float SubMachineSpeed = 35f;
+		public const float AssaultSpeed = 40f;
 	}
 
 	/// <summary>

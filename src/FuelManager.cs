@@ -97,6 +97,12 @@ public class FuelManager : MonoBehaviour
         {
             print("OnApplicationResume");
             fuelValuePreviousSession = PreferenceManager.getFuelValue();
+            // -1 means no fuel was ever saved: a new player starts with a full tank.
+            if (fuelValuePreviousSession < 0)
+            {
+                FillFuelLocal();
+                return;
+            }
             secondsPlayed = maxSecToRefillFuel * fuelValuePreviousSession;
             DateTime dt = PreferenceManager.getGameCloseTime();
             // MinValue means no close time was saved, so no offline time is added.

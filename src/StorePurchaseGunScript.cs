@@ -217,6 +217,7 @@ public class StorePurchaseGunScript : MonoBehaviour
 				FuelManager.UseFuel();
 				Constant.fromStoreToGamePlay = true;
 				GameObject.Find("TopBar").GetComponent<TopBarScript>().setGameData();
+				Application.LoadLevel("lvl" + Constant.CURRENT_LEVEL);
 			}else{
 				PurchaseEnergyDialog.SetActive(true);
 			}

@@ -7,7 +7,7 @@ using UnityEngine;
 public class SubFireScript : MonoBehaviour
 {
 	public Bullet BulletPrefab;
-	public float bulletSpeed = 600f;
+	public float bulletSpeed = 30f;
 
 	public void Fire()
 	{

@@ -40,7 +40,7 @@ namespace UnityEngine
 			if (loading) loaded.Add(go);
 		}
 
-		internal static IEnumerable<GameObject> Objects()
+		public static IEnumerable<GameObject> Objects()
 		{
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && !go.prefab) yield return go;
@@ -138,6 +138,16 @@ namespace UnityEngine
 				if (mb.isEnabled && go.activeInHierarchy) Call(mb, "OnEnable", new object[0]);
 			}
 			foreach (Transform child in go.transform) Activate(child.gameObject);
+		}
+
+		internal static void ActivateComponent(Component c)
+		{
+			c.gameObject.awoken = true;
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb == null) return;
+			mb.awakeDone = true;
+			Call(mb, "Awake", new object[0]);
+			if (mb.isEnabled && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable", new object[0]);
 		}
 
 		internal static void Deactivated(GameObject go)

@@ -163,7 +163,7 @@ namespace UnityEngine
 		{
 			T c = new T();
 			Attach(c);
-			if (activeInHierarchy && !Engine.loading) Engine.Activate(this);
+			if (activeInHierarchy && !Engine.loading) Engine.ActivateComponent(c);
 			return c;
 		}
 

@@ -261,17 +261,24 @@ namespace UnityEngine
 		static void Enter(Component self, Component other, string phase)
 		{
 			if (!self.gameObject.activeInHierarchy) return;
+			Component body = self is Collider2D ? (Component)Body<Rigidbody2D>(self) : Body<Rigidbody>(self);
+			if (body != null && body.gameObject != self.gameObject) Message(body.gameObject, self, other, phase);
+			Message(self.gameObject, self, other, phase);
+		}
+
+		static void Message(GameObject target, Component self, Component other, string phase)
+		{
 			if (self is Collider2D)
 			{
 				Collider2D s = (Collider2D)self, o = (Collider2D)other;
-				if (s.isTrigger || o.isTrigger) self.gameObject.SendMessage("OnTrigger" + phase + "2D", o, SendMessageOptions.DontRequireReceiver);
-				else self.gameObject.SendMessage("OnCollision" + phase + "2D", new Collision2D { gameObject = other.gameObject, collider = o }, SendMessageOptions.DontRequireReceiver);
+				if (s.isTrigger || o.isTrigger) target.SendMessage("OnTrigger" + phase + "2D", o, SendMessageOptions.DontRequireReceiver);
+				else target.SendMessage("OnCollision" + phase + "2D", new Collision2D { gameObject = other.gameObject, collider = o }, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
 				Collider s = (Collider)self, o = (Collider)other;
-				if (s.isTrigger || o.isTrigger) self.gameObject.SendMessage("OnTrigger" + phase, o, SendMessageOptions.DontRequireReceiver);
-				else self.gameObject.SendMessage("OnCollision" + phase, new Collision { gameObject = other.gameObject, collider = o }, SendMessageOptions.DontRequireReceiver);
+				if (s.isTrigger || o.isTrigger) target.SendMessage("OnTrigger" + phase, o, SendMessageOptions.DontRequireReceiver);
+				else target.SendMessage("OnCollision" + phase, new Collision { gameObject = other.gameObject, collider = o }, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
