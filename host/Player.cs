@@ -162,10 +162,10 @@ public class Player
 	public static string State()
 	{
 		return string.Format(CultureInfo.InvariantCulture,
-			"scene={0} current={1} level={2} coins={3} gold={4} fuel={5:F3} health={6} kills={7} timeScale={8}",
+			"scene={0} current={1} level={2} coins={3} gold={4} fuel={5:F3} health={6} kills={7} timeScale={8} sound={9} music={10}",
 			Engine.loadedLevelName, Constant.Current_Scene, Constant.CURRENT_LEVEL, PreferenceManager.GetGameCoins(),
 			PreferenceManager.GetGameGold(), PreferenceManager.getFuelValue(), PreferenceManager.getPlayerHealth(),
-			Constant.killCount, Time.timeScale);
+			Constant.killCount, Time.timeScale, Constant.isMusicEnabled, Constant.isMenuMusicEnabled);
 	}
 
 	public static void Main(string[] args)
@@ -184,7 +184,8 @@ public class Player
 		while (!player.quit)
 		{
 			string line;
-			if (!player.Waiting && lines.TryTake(out line)) { player.Execute(line); continue; }
+			// Each command is followed by a frame, so a press and its release are seen apart.
+			if (!player.Waiting && lines.TryTake(out line)) player.Execute(line);
 			if (!player.Waiting && lines.IsCompleted) { player.Execute("quit"); break; }
 			player.Frame();
 		}

@@ -189,7 +189,7 @@ public static class Scenes
 				// Two rows of five, 120 apart: level 1 sits at screen point (160, 300).
 				GameObject button = Button(level.ToString(), pages[p], -240 + 120 * (i % 5), 60 - 120 * (i / 5), menu, "LevelButtonPress");
 				Sprite("lock", button);
-				for (int j = 1; j <= 3; j++) Hidden(Sprite("star" + j, button, -30 + 20 * j, -30));
+				for (int j = 1; j <= 3; j++) Hidden(Sprite(level + "-star" + j, button, -30 + 20 * j, -30));
 				load.Levels[level - 1] = button;
 			}
 		}
@@ -650,6 +650,8 @@ public static class Scenes
 		spawner.bigFishTNT = (BigFishTNT)Fish(6);
 		spawner.overlay = Hidden(Obj("overlay-tutorial", hud));
 		spawner.totalEnemyInLevel = 4 + level;
+		// One slot in the enemy container for each fish of the level.
+		for (int i = 0; i < spawner.totalEnemyInLevel; i++) Obj("enemy" + (i + 1), gameplay.enemyContainer);
 		spawner.spawnDelta = 2;
 		spawner.swarm = new group[0];
 		spawner.EnemyProbabilityInLevel = new float[FishNames.Length];

@@ -508,7 +508,8 @@ public class HUDScript : MonoBehaviour {
     IEnumerator showLevelCompleteScreen()
     {
         // The next level is unlocked before any waiting, so it stays unlocked even if the scene is
-        // left during the animation.
+        // left during the animation. Whether this is the first clear is noted before that.
+        LevelCompletePanel.GetComponent<LevelCompleteScript>().isFirstClear = !PreferenceManager.GetIsLevelComplete(Constant.CURRENT_EPISODE, Constant.CURRENT_LEVEL + 1);
         PreferenceManager.SetIsLevelComplete(Constant.CURRENT_EPISODE, Constant.CURRENT_LEVEL + 1, true);
         yield return new WaitForSeconds(1f);
         

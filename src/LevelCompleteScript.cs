@@ -48,6 +48,9 @@ public class LevelCompleteScript : MonoBehaviour
 	private int headshots;
 	private int multiKill;
 
+	// True when the next level was not yet open as this level was cleared.
+	public bool isFirstClear;
+
 	void Start ()
 	{
 	}
@@ -183,9 +186,9 @@ public class LevelCompleteScript : MonoBehaviour
         int timeBonus = (int)getTimeBonus(Constant.CURRENT_LEVEL);
 
         int cashGained = 0;
-        // Gold goes to accuracy, health and 3 stars only while the next level is unflagged.
-        // Otherwise cash and mission bonus are cut to 30%: 400 becomes 120.
-        if (!PreferenceManager.GetIsLevelComplete(Constant.CURRENT_EPISODE, Constant.CURRENT_LEVEL + 1))
+        // Gold goes to accuracy, health and 3 stars only on a first clear. Otherwise cash and
+        // mission bonus are cut to 30%: 400 becomes 120.
+        if (isFirstClear)
         {
             // Cash is read from the on-screen text. If the text is not a whole number, TryParse
             // leaves cashGained at 0.

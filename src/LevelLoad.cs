@@ -191,6 +191,8 @@ public class LevelLoad : MonoBehaviour
 			LevelUpTo30.SetActive(false);
 
 			isAnimationComplete = false;
+			// The page slides off while still shown; DoneAnimation hides it.
+			LevelUpTo10.SetActive(true);
 			// Local x −779.5649 moves the page off to the left; going back uses +779.5649.
 			iTween.MoveTo(LevelUpTo10, iTween.Hash("position", new Vector3(-779.5649f, 0, -5.56f), "islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation",
 				"oncompletetarget", this.gameObject, "oncompleteparams", LevelUpTo10));
@@ -210,6 +212,8 @@ public class LevelLoad : MonoBehaviour
 			LevelUpTo30.SetActive(false);
 
 			isAnimationComplete = false;
+			// The page slides off while still shown; DoneAnimation hides it.
+			LevelUpTo20.SetActive(true);
 			iTween.MoveTo(LevelUpTo20, iTween.Hash("position", new Vector3(-779.5649f, 0, -5.56f), "islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation",
 				"oncompletetarget", this.gameObject, "oncompleteparams", LevelUpTo20));
 			LevelUpTo30.SetActive(true);
@@ -241,6 +245,8 @@ public class LevelLoad : MonoBehaviour
 				LevelUpTo30.SetActive(false);
 
 				isAnimationComplete = false;
+				// The page slides off while still shown; DoneAnimation hides it.
+				LevelUpTo20.SetActive(true);
 			iTween.MoveTo(LevelUpTo20, iTween.Hash("position", new Vector3(779.5649f, 0, -5.56f), "islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation",
 					"oncompletetarget", this.gameObject, "oncompleteparams", LevelUpTo20));
 				LevelUpTo10.SetActive(true);
@@ -256,6 +262,8 @@ public class LevelLoad : MonoBehaviour
 				LevelUpTo30.SetActive(false);
 				
 				isAnimationComplete = false;
+				// The page slides off while still shown; DoneAnimation hides it.
+				LevelUpTo30.SetActive(true);
 			iTween.MoveTo(LevelUpTo30, iTween.Hash("position", new Vector3(779.5649f, 0, -5.56f), "islocal", true, "time", DOOR_OPEN_CLOSE_TIME, "oncomplete", "DoneAnimation",
 					"oncompletetarget", this.gameObject, "oncompleteparams", LevelUpTo30));
 				LevelUpTo20.SetActive(true);
@@ -270,12 +278,13 @@ public class LevelLoad : MonoBehaviour
 	}
 
 	/// <summary>
-	/// In is the page that slid off. Returning it to Pos10 lets it show in place when made active
-	/// again.
+	/// In is the page that slid off. It is hidden and returned to Pos10, so it shows in place when
+	/// made active again.
 	/// </summary>
 	void DoneAnimation (GameObject In)
 	{
 		isAnimationComplete = true;
+		In.SetActive(false);
 		In.transform.position = Pos10;
 		backButton.transform.collider.enabled = true;
 		nextButton.transform.collider.enabled = true;

@@ -446,16 +446,16 @@ public class PlayerControlScript : TouchHandler
 				reloadTime = HarpoonGun.getReloadTimeValue(currentBulletLevel);
 			} else if (Constant.selectedGunName.Equals(Constant.Gun.Pistol.ToString())) {
 				currentBulletLevel = PreferenceManager.getReloadTimeUpgradeData (Constant.Gun.Pistol );
-				reloadTime = HarpoonGun.getReloadTimeValue(currentBulletLevel);
+				reloadTime = PistolGun.getReloadTimeValue(currentBulletLevel);
 			} else if(Constant.selectedGunName.Equals(Constant.Gun.ShotGun.ToString())) {
 				currentBulletLevel = PreferenceManager.getReloadTimeUpgradeData (Constant.Gun.ShotGun);
-				reloadTime = HarpoonGun.getReloadTimeValue(currentBulletLevel);
+				reloadTime = ShotGun.getReloadTimeValue(currentBulletLevel);
 			} else if(Constant.selectedGunName.Equals(Constant.Gun.SubMachineGun.ToString())) {
 				currentBulletLevel = PreferenceManager.getReloadTimeUpgradeData (Constant.Gun.SubMachineGun);
-				reloadTime = HarpoonGun.getReloadTimeValue(currentBulletLevel);
+				reloadTime = SubMachineGun.getReloadTimeValue(currentBulletLevel);
 			} else if(Constant.selectedGunName.Equals(Constant.Gun.AssaultRifle.ToString())) {
 				currentBulletLevel = PreferenceManager.getReloadTimeUpgradeData (Constant.Gun.AssaultRifle);
-				reloadTime = HarpoonGun.getReloadTimeValue(currentBulletLevel);
+				reloadTime = AssaultRifle.getReloadTimeValue(currentBulletLevel);
 			}
 			
 			if (GameObject.Find ("bulletsBar") != null) {

@@ -517,8 +517,8 @@ public class PreferenceManager
 
     public static void setToTalKilledEnemies()
     {
-        // Stores 0 plus Constant.totalEnemies rather than adding to the saved total.
-        PlayerPrefs.SetInt("TOTAL_KILLED_ENEMIES", TOTAL_KILLED_ENEMIES + Constant.totalEnemies);
+        // Adds this level's enemies to the saved total.
+        PlayerPrefs.SetInt("TOTAL_KILLED_ENEMIES", totalKilledEnemies() + Constant.totalEnemies);
     }
 
     public static int getPlayedLevels()
@@ -528,8 +528,7 @@ public class PreferenceManager
 
     public static void setPlayedLevel()
     {
-        TOTAL_PLAYED_LEVELS += 1;
-        PlayerPrefs.SetInt("TOTAL_PLAYED_LEVELS", TOTAL_PLAYED_LEVELS);
+        PlayerPrefs.SetInt("TOTAL_PLAYED_LEVELS", getPlayedLevels() + 1);
     }
 
     public static int getCurrentLevel()

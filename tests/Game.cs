@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text.Json;
+using System.Threading;
+
+/// <summary>
+/// Starts the game from the host, as a player does, on a preferences file of its own, types
+/// commands into it while its frames run and reads what it prints.
+/// </summary>
+public sealed class Game : IDisposable
+{
+	readonly Process process;
+	readonly List<string> lines = new List<string>();
+	public readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N") + ".prefs.json");
+
+	public Game(Dictionary<string, string> prefs = null)
+	{
+		if (prefs != null) File.WriteAllText(PrefsPath, JsonSerializer.Serialize(prefs));
+		ProcessStartInfo start = new ProcessStartInfo("dotnet");
+		start.ArgumentList.Add(typeof(Player).Assembly.Location);
+		start.ArgumentList.Add(PrefsPath);
+		start.RedirectStandardInput = true;
+		start.RedirectStandardOutput = true;
+		start.UseShellExecute = false;
+		process = Process.Start(start);
+		process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+		process.BeginOutputReadLine();
+	}
+
+	/// <summary>A game that starts past the splash, on the main menu.</summary>
+	public static Game OnMainMenu(Dictionary<string, string> prefs = null)
+	{
+		Game game = new Game(prefs);
+		game.Scene("MainMenu", 10);
+		return game;
+	}
+
+	public string Output { get { lock (lines) return string.Join("\n", lines); } }
+
+	int Count { get { lock (lines) return lines.Count; } }
+
+	public void Do(params string[] commands)
+	{
+		foreach (string command in commands) process.StandardInput.WriteLine(command);
+		process.StandardInput.Flush();
+	}
+
+	public void Wait(double seconds) { Thread.Sleep((int)(seconds * 1000)); }
+
+	/// <summary>Waits until the game prints a line holding the text, after line 'from'.</summary>
+	public string WaitFor(string text, double seconds, int from = 0)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (DateTime.Now < end)
+		{
+			lock (lines)
+				for (int i = from; i < lines.Count; i++)
+					if (lines[i].Contains(text)) return lines[i];
+			Thread.Sleep(20);
+		}
+		throw new TimeoutException("no \"" + text + "\" in:\n" + Output);
+	}
+
+	string Ask(string command, string answer)
+	{
+		int from = Count;
+		Do(command);
+		return WaitFor(answer, 10, from);
+	}
+
+	public string Show(string name) { return Ask("show " + name, name + ": "); }
+	public string State() { return Ask("state", "scene="); }
+
+	/// <summary>Waits until the named scene has been built.</summary>
+	public void Scene(string name, double seconds = 5)
+	{
+		WaitFor("[scene] " + name, seconds);
+		Wait(0.3);
+	}
+
+	public Dictionary<string, string> Prefs()
+	{
+		return JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(PrefsPath));
+	}
+
+	public void Quit()
+	{
+		if (process.HasExited) return;
+		Do("quit");
+		process.WaitForExit(10000);
+	}
+
+	public void Dispose()
+	{
+		Quit();
+		if (!process.HasExited) process.Kill();
+		File.Delete(PrefsPath);
+	}
+}
