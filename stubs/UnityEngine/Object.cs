@@ -174,6 +174,8 @@ namespace UnityEngine
 		internal void SendMessage(string methodName, object value, SendMessageOptions options, bool hasValue)
 		{
 			bool received = false;
+			// Inactive objects receive no messages.
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 			{
 				if (c.destroyed || !(c is MonoBehaviour)) continue;
