@@ -453,21 +453,24 @@ public static class Scenes
 		Sprite("bubbles", null, -10, -10).AddComponent<GPBubbleMovement>();
 		Obj("SoundManager").AddComponent<SoundManager>().pianoSounds = Sounds(14);
 
-		// The hero: a body with the gun arm as its second child.
-		GameObject hero = Sprite("Hero", null, -20, -4);
+		// The hero stands in a container a tenth of world size, so GameplayScript's random start
+		// height (local -30 to 126) keeps it on screen; the gun arm is its second child.
+		GameObject container = Obj("PlayerContainer", null, -20, -6);
+		container.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+		GameObject hero = Sprite("Hero", container);
 		hero.tag = "Hero";
 		hero.AddComponent<Rigidbody2D>().isKinematic = true;
 		BoxCollider2D heroBox = hero.AddComponent<BoxCollider2D>();
-		heroBox.size = new Vector2(4, 6);
+		heroBox.size = new Vector2(40, 60);
 		heroBox.isTrigger = true;
 		hero.AddComponent<AudioSource>();
 		PlayerCollisionScript collision = hero.AddComponent<PlayerCollisionScript>();
 		gameplay.Player = hero;
-		GameObject thread = Sprite("hangingThread", hero, 0, 3);
-		GameObject arm = Obj("TopCenter", hero, 0, 1, "PlayerScript");
-		arm.transform.localScale = new Vector3(0.05f, 0.05f, 1);
+		Sprite("hangingThread", hero, 0, 30);
+		GameObject arm = Obj("TopCenter", hero, 0, 10, "PlayerScript");
+		arm.transform.localScale = new Vector3(0.5f, 0.5f, 1);
 		Obj("aim", arm, 100, 0);
-		GameObject firePosition = Obj("FirePosition", arm, 38, 0);
+		Obj("FirePosition", arm, 38, 0);
 		Sprite("2RedLight", arm, 62, 10);
 		GameObject hands = Sprite("hands", arm);
 		hands.AddComponent<AudioSource>();
@@ -602,10 +605,11 @@ public static class Scenes
 		shield.AddComponent<Rigidbody2D>().isKinematic = true;
 		ShieldSpecialPowerScript shieldPower = shield.AddComponent<ShieldSpecialPowerScript>();
 		GameObject shieldImage = Hidden(Sprite("shieldImage", shield));
-		shieldImage.transform.position = hero.transform.position;
+		// The shield covers the hero's column, wherever its start height puts it.
+		shieldImage.transform.position = new Vector3(-20, -1, 0);
 		shieldImage.transform.localScale = new Vector3(0.01f, 0.01f, 1);
 		BoxCollider2D shieldArea = shieldImage.AddComponent<BoxCollider2D>();
-		shieldArea.size = new Vector2(8, 9);
+		shieldArea.size = new Vector2(8, 30);
 		shieldArea.isTrigger = true;
 		shieldPower.shieldImage = shieldImage;
 		shieldPower.freezeDurations = durations;
