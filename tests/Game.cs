@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using System.IO;
 using System.Text.Json;
 using System.Threading;
@@ -73,11 +75,68 @@ public sealed class Game : IDisposable
 	public string Show(string name) { return Ask("show " + name, name + ": "); }
 	public string State() { return Ask("state", "scene="); }
 
-	/// <summary>Waits until the named scene has been built.</summary>
+	int sceneFrom;
+
+	/// <summary>Waits until the named scene has been built, after the last scene waited for.</summary>
 	public void Scene(string name, double seconds = 5)
 	{
-		WaitFor("[scene] " + name, seconds);
-		Wait(0.3);
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (true)
+		{
+			lock (lines)
+				for (int i = sceneFrom; i < lines.Count; i++)
+					if (lines[i] == "[scene] " + name) { sceneFrom = i + 1; Wait(0.3); return; }
+			if (DateTime.Now > end) throw new TimeoutException("no scene " + name + " in:\n" + Output);
+			Thread.Sleep(20);
+		}
+	}
+
+	/// <summary>An object's position on the 800 x 480 screen of the play scene (16 pixels a unit).</summary>
+	public static string ScreenPoint(string shown)
+	{
+		Match m = Regex.Match(shown, @"pos=\(([-0-9.]+), ([-0-9.]+),");
+		double x = 400 + 16 * double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
+		double y = 240 + 16 * double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
+		return ((int)x) + " " + ((int)y);
+	}
+
+	/// <summary>
+	/// Plays as a player would: keeps a finger on a fish, following it, until the game prints the
+	/// text.
+	/// </summary>
+	public void ShootUntil(string text, double seconds)
+	{
+		int from = Count;
+		bool down = false;
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (DateTime.Now < end)
+		{
+			if (State().Contains(text)) { Do("release"); return; }
+			lock (lines)
+				for (int i = from; i < lines.Count; i++)
+					if (lines[i].Contains(text)) { Do("release"); return; }
+			string fish = Show("dummy");
+			if (fish.Contains("active=True"))
+			{
+				Do((down ? "drag " : "touch ") + ScreenPoint(fish));
+				down = true;
+			}
+			Wait(0.15);
+		}
+		throw new TimeoutException("no \"" + text + "\" in:\n" + Output);
+	}
+
+	/// <summary>Asks for the state until it holds the text; returns that state.</summary>
+	public string StateUntil(string text, double seconds)
+	{
+		DateTime end = DateTime.Now.AddSeconds(seconds);
+		while (DateTime.Now < end)
+		{
+			string state = State();
+			if (state.Contains(text)) return state;
+			Wait(0.1);
+		}
+		throw new TimeoutException("no \"" + text + "\" in:\n" + Output);
 	}
 
 	public Dictionary<string, string> Prefs()

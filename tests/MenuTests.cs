@@ -133,9 +133,9 @@ public class BackKeyTests
 			game.Do("touch 160 300", "send LevelMenu LevelButtonPress", "release");
 			game.Scene("UpgradeScene");
 			game.Do("back");
-			game.WaitFor("[scene] LevelMenu", 5, game.Output.Split('\n').Length);
+			game.Scene("LevelMenu");
 			game.Do("back");
-			game.WaitFor("[scene] MainMenu", 5, game.Output.Split('\n').Length);
+			game.Scene("MainMenu");
 			game.Do("back");
 			game.WaitFor("[player] quit", 5);
 		}
