@@ -17,8 +17,10 @@ public sealed class Game : IDisposable
 	readonly List<string> lines = new List<string>();
 	public readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N") + ".prefs.json");
 
-	public Game(Dictionary<string, string> prefs = null)
+	/// <summary>Starts the game on new preferences, or on the file of an earlier game.</summary>
+	public Game(Dictionary<string, string> prefs = null, string prefsPath = null)
 	{
+		if (prefsPath != null) PrefsPath = prefsPath;
 		if (prefs != null) File.WriteAllText(PrefsPath, JsonSerializer.Serialize(prefs));
 		ProcessStartInfo start = new ProcessStartInfo("dotnet");
 		start.ArgumentList.Add(typeof(Player).Assembly.Location);
@@ -149,6 +151,13 @@ public sealed class Game : IDisposable
 		if (process.HasExited) return;
 		Do("quit");
 		process.WaitForExit(10000);
+	}
+
+	/// <summary>Closes the game and starts it again on the same preferences.</summary>
+	public Game Restart()
+	{
+		Quit();
+		return new Game(null, PrefsPath);
 	}
 
 	public void Dispose()
