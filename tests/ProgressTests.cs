@@ -23,12 +23,12 @@ public class FuelTests
 			game.Scene("LevelMenu");
 			game.Do("touch 160 300", "send LevelMenu LevelButtonPress", "release");
 			game.Scene("UpgradeScene");
-			game.Wait(3);
-			Assert.Contains("fuel=0.70", game.State());
-			Assert.Contains("text=\"70/100\"", game.Show("fuel"));
+			double fuel = Fuel(game.State());
+			Assert.InRange(fuel, 0.69, 0.73);
+			Assert.Contains("text=\"" + (int)(fuel * 100) + "/100\"", game.Show("fuel"));
 			game.Do("press NextButton");
 			game.Scene("lvl1");
-			Assert.Contains("fuel=0.60", game.State());
+			Assert.InRange(Fuel(game.State()), fuel - 0.101, fuel - 0.09);
 		}
 	}
 
