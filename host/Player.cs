@@ -144,6 +144,9 @@ public class Player
 	{
 		GameObject go = Find(name);
 		if (go == null) return name + ": none";
+		int count = 0;
+		foreach (GameObject other in Engine.Objects())
+			if (other.name == name && other.activeInHierarchy) count++;
 		StringBuilder s = new StringBuilder();
 		s.AppendFormat(CultureInfo.InvariantCulture, "{0}: active={1} pos={2} scale={3}", name, go.activeInHierarchy, go.transform.position, go.transform.localScale);
 		TextMesh text = go.GetComponent<TextMesh>();
@@ -156,6 +159,7 @@ public class Player
 		if (collider != null) s.Append(" collider=" + collider.enabled);
 		AudioSource audio = go.GetComponent<AudioSource>();
 		if (audio != null) s.Append(" playing=" + audio.isPlaying);
+		s.Append(" count=" + count);
 		return s.ToString();
 	}
 
