@@ -71,6 +71,7 @@ public class Player
 				case "resume": Engine.Broadcast("OnApplicationPause", false); break;
 				case "quit": Quit(); break;
 				case "show": Console.WriteLine(Show(words[1])); break;
+				case "load": Application.LoadLevel(words[1]); break;
 				case "state": Console.WriteLine(State()); break;
 				default: Console.WriteLine("unknown command: " + words[0]); break;
 			}

@@ -31,6 +31,7 @@ public static class Scenes
 			case "UpgradeScene": UpgradeScene(); return true;
 			case "Store": Store(); return true;
 			case "GA_Example": AnalyticsExample(); return true;
+			case "Pieces": PlayScene(4); Pieces(); return true;
 			case "PlayHavenLaunch": Obj("PlayHavenCustomHandler").AddComponent<PlayHavenCustomHandler>(); return true;
 		}
 		int level;
@@ -168,8 +169,14 @@ public static class Scenes
 		Button("btnLeaderBoard", buttons, 150, 0, menu, "OnLeaderBoardPressed");
 		Sprite("Logo", null, 0, 150);
 		Button("Play", null, 0, 0, menu, "ButtonPlayPresssed");
-		Sprite("bubble", menu, -300, -100).AddComponent<MainSceenObjectRotation>();
+		Sprite("weed", menu, -300, -100).AddComponent<MainSceenObjectRotation>();
 		Sprite("fish", menu, 300, -100).AddComponent<ScaleUpDownAnimation>();
+		Sprite("starfish", menu, 300, 100).AddComponent<TweenObj>();
+		GameObject silhouettes = Obj("FishSilhouettes", menu);
+		FishSlhouteMovement silhouette = silhouettes.AddComponent<FishSlhouteMovement>();
+		silhouette.startPos = Obj("silhouetteStart", silhouettes, 450, 50).transform;
+		silhouette.endPos = Obj("silhouetteEnd", silhouettes, -450, 80).transform;
+		silhouette.movingFishSilhoute = Sprite("silhouette", silhouettes, 450, 50);
 	}
 
 	static void LevelMenu()
@@ -424,6 +431,7 @@ public static class Scenes
 		Rigidbody2D body = go.AddComponent<Rigidbody2D>();
 		body.gravityScale = 0;
 		go.AddComponent<CircleCollider2D>().radius = 0.3f;
+		go.AddComponent<SphereCollider>().radius = 0.3f;
 		go.AddComponent<MeshRenderer>();
 		Bullet bullet = go.AddComponent<Bullet>();
 		bullet.isTimeBased = true;
@@ -450,7 +458,13 @@ public static class Scenes
 		background.tag = "BackGround";
 		background.AddComponent<MeshRenderer>();
 		background.AddComponent<ParallaxHandler>();
-		Sprite("bubbles", null, -10, -10).AddComponent<GPBubbleMovement>();
+		GPBubbleMovement bubbles = Sprite("bubbles", null, -10, -10).AddComponent<GPBubbleMovement>();
+		bubbles.bubble1Limit = 14;
+		bubbles.timeToStartMovement = 1;
+		AnimateBG far = Sprite("farBackground", null, 0, 0).AddComponent<AnimateBG>();
+		far.speed = 1;
+		far.moveDistance = 0.01f;
+		Sprite("seaweed", null, 10, -12).AddComponent<SineWave>();
 		Obj("SoundManager").AddComponent<SoundManager>().pianoSounds = Sounds(14);
 
 		// The hero stands in a container a tenth of world size, so GameplayScript's random start
@@ -484,6 +498,10 @@ public static class Scenes
 			top.AddComponent<SubFireScript>().BulletPrefab = bulletPrefab;
 			Set(pistol, "top" + i, top);
 		}
+		MainHeroScript heroScript = hero.AddComponent<MainHeroScript>();
+		Set(heroScript, "top1", arm.transform.FindChild("top1").gameObject);
+		Set(heroScript, "top2", arm.transform.FindChild("top2").gameObject);
+		Set(heroScript, "topCenter", arm);
 		arm.AddComponent<KnifeGun>();
 		arm.AddComponent<BaloonGun>();
 		PlayerControlScript control = arm.AddComponent<PlayerControlScript>();
@@ -671,6 +689,147 @@ public static class Scenes
 		handler.level = level;
 		handler.tutorialPanel = Hidden(Obj("tutorialPanel", hud));
 		Steps(tutorial, 3);
+	}
+
+	/// <summary>
+	/// The puzzle pieces a stage can hold, placed in a level of their own to the right of the hero:
+	/// a mirror, a wooden box, a rope, a box, an explosive barrel, a civilian, a knife, a floor
+	/// button with its slides, the grenade and sub guns, a bike and a TNT piranha.
+	/// </summary>
+	static void Pieces()
+	{
+		// No fish swim here, so nothing crosses the shots at the pieces.
+		GameObject.Find("EnemySpawner").GetComponent<EnemySpawnerScriptCSS>().disableSpawning = true;
+		GameObject root = Obj("Root");
+		ScreenResolutionHandler screen = root.AddComponent<ScreenResolutionHandler>();
+		screen.up = Obj("up", root, 0, 15).transform;
+		screen.down = Obj("down", root, 0, -15).transform;
+		screen.left = Obj("left", root, -25, 0).transform;
+		screen.right = Obj("right", root, 25, 0).transform;
+		HUDScript hud = GameObject.Find("HUD").GetComponent<HUDScript>();
+
+		GameObject mirror = Piece("Mirror", "GlassWall", 0, 8, 2, 4);
+		mirror.AddComponent<AudioSource>();
+		BoxCollider glass = Box(mirror, 2, 4);
+		glass.size = new Vector3(2, 4, 10);
+		glass.isTrigger = true;
+		mirror.AddComponent<Rigidbody>().isKinematic = true;
+		mirror.AddComponent<MirrorScript>();
+
+		GameObject box = Piece("WoodenBox", "GlassWall", 0, 2, 2, 2);
+		box.AddComponent<AudioSource>();
+		Box(box, 2, 2);
+		WoodenBoxScript wooden = box.AddComponent<WoodenBoxScript>();
+		wooden.BlastAnim = Animator(Hidden(Sprite("BlastAnim", box)), "Blast", 5);
+		wooden.BlastAnim.clips[0].frames[1].triggerEvent = true;
+		wooden.BlastAnim.clips[0].frames[1].eventInfo = "DisbleRenderOfParent";
+		wooden.BlastAnim.clips[0].frames[4].triggerEvent = true;
+		wooden.BlastAnim.clips[0].frames[4].eventInfo = "AnimationEnded";
+
+		GameObject rope = Obj("RopeParent", null, 0, -4);
+		Piece("RopeNode", "RopeNode", 0, -4, 2, 1.5f).AddComponent<RopeNode>().transform.parent = rope.transform;
+		for (int i = 1; i <= 2; i++) Piece("rope" + i, "Rope", 0, -4 + 1.2f * i, 0.3f, 1).transform.parent = rope.transform;
+		Piece("Box", "Box", 6, -10, 1, 1).AddComponent<Box>();
+
+		GameObject barrel = Sprite("Barrel", null, 0, -8);
+		barrel.tag = "Barrel";
+		barrel.AddComponent<CircleCollider2D>().radius = 1;
+		Explosive explosive = barrel.AddComponent<Explosive>();
+		explosive.rediousOfImpact = 4;
+		explosive.delayBeforeExplode = 0.5f;
+		explosive.explodeTime = 0.5f;
+		explosive.blast = Hidden(Sprite("barrelBlast", barrel));
+
+		GameObject civilian = Piece("Civilian", "Civilian", -9, 11, 2, 3);
+		Rigidbody2D civilianBody = civilian.AddComponent<Rigidbody2D>();
+		civilianBody.gravityScale = 0;
+		Civilian person = civilian.AddComponent<Civilian>();
+		person.animatedEnemy = Sprite("animatedCivilian", civilian);
+		person.ragdoll = Hidden(Obj("ragdoll", civilian));
+		GameObject limb = Piece("arm", "Untagged", 0.5f, 0, 0.5f, 1);
+		limb.transform.parent = person.ragdoll.transform;
+		limb.AddComponent<Rigidbody2D>().isKinematic = true;
+		person.blast = Hidden(Sprite("civilianBlast", civilian));
+		person.eye = Sprite("eye", civilian);
+
+		GameObject wall = Piece("Wall", "ConcreteWall", 20, 0, 1, 30);
+		wall.GetComponent<BoxCollider2D>().isTrigger = false;
+		GameObject knife = Piece("Knife", "Knife", 16, 0, 1, 0.3f);
+		Rigidbody2D knifeBody = knife.AddComponent<Rigidbody2D>();
+		knifeBody.gravityScale = 0;
+		knifeBody.velocity = new Vector2(4, 0);
+		knife.AddComponent<Knife>().speed = 4;
+
+		GameObject floorButton = Piece("SlideButton", "Button", 6, -13, 3, 1);
+		SlidesTrigger trigger = floorButton.AddComponent<SlidesTrigger>();
+		trigger.tutorialStep = 4;
+		MoveAbleSlide slide = Piece("Slide", "WoodenMovePieces", 6, -6, 3, 0.5f).AddComponent<MoveAbleSlide>();
+		slide.moveBy = new Vector3(5, 0, 0);
+		trigger.moveAbleSlidesList = new MoveAbleSlide[] { slide };
+
+		GameObject grenade = Obj("GrenadeGun", null, -12, 10);
+		Obj("grenadeAim", grenade, 1, 0);
+		Obj("FirePosition", grenade, 1, 0);
+		GrenadeGun gun = grenade.AddComponent<GrenadeGun>();
+		gun.BulletPrefab = hud.BulletPrefab;
+		gun.bulletSpeed = 30;
+		gun.maxBullets = 3;
+		gun.mHud = hud;
+		for (int i = 1; i <= 2; i++)
+		{
+			GameObject top = Sprite("grenadeTop" + i, grenade, 0, i);
+			top.AddComponent<SubFireScript>().BulletPrefab = hud.BulletPrefab;
+			Set(gun, "top" + i, top);
+		}
+		FireGernade fireGrenade = Obj("FireGernade", null, -12, 12).AddComponent<FireGernade>();
+		fireGrenade.gernade = Hidden(Sprite("gernade"));
+
+		GameObject bike = Piece("Bike", "enemy", -5, 13, 3, 2);
+		bike.AddComponent<EnemyBO>();
+		MoveAnimationHandler move = bike.AddComponent<MoveAnimationHandler>();
+		move.animType = MoveAnimationHandler.AnimationType.MoveBy;
+		move.considerX = MoveAnimationHandler.ConsiderX.Yes;
+		move.movVector = new Vector3(0.2f, 0, 0);
+		move.totalTime = 4;
+		move.gameObjsToMov = new GameObject[0];
+		BikeScript rider = bike.AddComponent<BikeScript>();
+		rider.driver = Sprite("driver", bike);
+		rider.blast = Hidden(Sprite("bikeBlast", bike));
+		rider.s1 = Hidden(Obj("engine1", bike)).AddComponent<AudioSource>();
+		rider.s2 = Hidden(Obj("engine2", bike)).AddComponent<AudioSource>();
+
+		GameObject piranha = Obj("PirhanaTNT", null, 10, -12, "enemy");
+		FadeOutAllSprites piranhaFade = piranha.AddComponent<FadeOutAllSprites>();
+		piranhaFade.enabled = false;
+		GameObject piranhaBody = Piece("dummy", "TNTFish", 0, 0, 2, 1);
+		piranhaBody.transform.parent = piranha.transform;
+		piranhaBody.transform.localPosition = Vector3.zero;
+		piranhaBody.GetComponent<BoxCollider2D>().isTrigger = true;
+		piranhaBody.AddComponent<Rigidbody2D>().isKinematic = true;
+		piranhaBody.AddComponent<EnemyBO>();
+		piranhaBody.AddComponent<AudioSource>();
+		PirhanaTNT tnt = piranhaBody.AddComponent<PirhanaTNT>();
+		tnt.blast = Hidden(Sprite("blast", piranhaBody));
+		Sprite("cuurentHealthBar", piranhaBody);
+		Hidden(Sprite("explodeAnim", piranhaBody));
+		piranhaFade.sprites = new tk2dSprite[] { piranhaBody.GetComponent<tk2dSprite>() };
+
+		Obj("Debris", null, 8, 12).AddComponent<Destroy>().lifetime = 1;
+		Obj("TempBullet").AddComponent<TempBullet>();
+		Obj("LagIndicator", null, -24, 0).AddComponent<Movement>();
+		GameObject wave = Sprite("WaveBubble", null, -15, 0);
+		WaveMovementScript waves = wave.AddComponent<WaveMovementScript>();
+		waves.forwardSpeed = 0.05f;
+		waves.upDownSpeed = 0.05f;
+	}
+
+	/// <summary>A piece with a sprite and a solid 2D box, tagged as the bullet's rules name it.</summary>
+	static GameObject Piece(string name, string tag, float x, float y, float w, float h)
+	{
+		GameObject go = Sprite(name, null, x, y);
+		go.tag = tag;
+		go.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
+		return go;
 	}
 
 	static AudioSource[] Sounds(int count)

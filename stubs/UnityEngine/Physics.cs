@@ -214,7 +214,14 @@ namespace UnityEngine
 			return hits.ToArray();
 		}
 
+		/// <summary>Runs the frame's physics in fixed steps of at most 0.02 seconds, as the engine does.</summary>
 		internal static void Step(float dt)
+		{
+			int steps = Math.Max(1, (int)Math.Ceiling(dt / 0.02f));
+			for (int i = 0; i < steps; i++) FixedStep(dt / steps);
+		}
+
+		static void FixedStep(float dt)
 		{
 			List<Component> colliders = new List<Component>();
 			foreach (GameObject go in Engine.Objects())
