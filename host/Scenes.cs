@@ -752,6 +752,29 @@ public static class Scenes
 		person.blast = Hidden(Sprite("civilianBlast", civilian));
 		person.eye = Sprite("eye", civilian);
 
+		// A second civilian, whom a bubble shot catches and floats away.
+		GameObject caught = Piece("Civilian2", "Civilian", 14, -12, 2, 3);
+		caught.AddComponent<Rigidbody2D>().gravityScale = 0;
+		Civilian second = caught.AddComponent<Civilian>();
+		second.animatedEnemy = Sprite("animatedCivilian2", caught);
+		second.ragdoll = Hidden(Obj("ragdoll2", caught));
+		second.blast = Hidden(Sprite("civilianBlast2", caught));
+		GameObject bubbleShot = Piece("BaloonShot", "BaloonShot", 22, -12, 1, 1);
+		Rigidbody2D bubbleBody = bubbleShot.AddComponent<Rigidbody2D>();
+		bubbleBody.gravityScale = 0;
+		bubbleBody.velocity = new Vector2(-3, 0);
+		bubbleShot.AddComponent<BubbleShotBullet>();
+
+		// An enemy thug's ragdoll: its parts answer for the enemy they belong to.
+		GameObject thug = Obj("Thug", null, -14, -13, "enemy");
+		Enemy thugEnemy = thug.AddComponent<Enemy>();
+		GameObject thugBody = Piece("thugBody", "enemy", -14, -13, 1, 2);
+		thugBody.transform.parent = thug.transform;
+		thugBody.AddComponent<RagDollBodyPart>().enemyObj = thugEnemy;
+		GameObject thugHead = Piece("thugHead", "Head", -14, -11.5f, 1, 1);
+		thugHead.transform.parent = thug.transform;
+		thugHead.AddComponent<RagdollHead>().enemyObj = thugEnemy;
+
 		GameObject wall = Piece("Wall", "ConcreteWall", 20, 0, 1, 30);
 		wall.GetComponent<BoxCollider2D>().isTrigger = false;
 		GameObject knife = Piece("Knife", "Knife", 16, 0, 1, 0.3f);

@@ -28,6 +28,8 @@ public class PieceTests
 		{
 			Assert.True(game.Show("engine1").Contains("active=True") != game.Show("engine2").Contains("active=True"));
 			Assert.Contains("Debris: none", game.Show("Debris"));
+			Assert.Contains("active=True", game.Show("ragdoll2"));
+			Assert.DoesNotContain("pos=(14.0, -12.0", game.Show("Civilian2"));
 			string knife = game.Show("Knife");
 			game.Wait(0.5);
 			Assert.Equal(Game.ScreenPoint(knife), Game.ScreenPoint(game.Show("Knife")));
@@ -46,6 +48,10 @@ public class PieceTests
 			Shoot(game, "400 112");
 			game.Wait(1.5);
 			Assert.Contains("Barrel: none", game.Show("Barrel"));
+			Shoot(game, "496 32");
+			game.Wait(1.2);
+			Assert.Contains("pos=(11.0, -6.0", game.Show("Slide"));
+			// The floor button works once: a second hit moves nothing.
 			Shoot(game, "496 32");
 			game.Wait(1.2);
 			Assert.Contains("pos=(11.0, -6.0", game.Show("Slide"));
