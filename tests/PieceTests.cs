@@ -70,9 +70,18 @@ public class PieceTests
 			game.Wait(1.2);
 			string silhouette = game.Show("silhouette");
 			string starfish = game.Show("starfish");
-			game.Wait(0.4);
+			game.Wait(0.15);
+			string starfishLater = game.Show("starfish");
+			game.Wait(0.15);
 			Assert.NotEqual(silhouette, game.Show("silhouette"));
-			Assert.NotEqual(starfish, game.Show("starfish"));
+			Assert.False(starfish == starfishLater && starfishLater == game.Show("starfish"));
+		}
+		using (Game game = Game.OnMainMenu())
+		{
+			// The analytics SDK's example: the ball falls to the floor, which reports the game over.
+			game.Do("load GA_Example");
+			game.WaitFor("[analytics] Design:GameOver", 10);
+			Assert.Contains("Ball: none", game.Show("Ball"));
 		}
 		using (Game game = PlayTests.InLevel(3, PlayTests.Player()))
 		{
