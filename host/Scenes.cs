@@ -602,41 +602,23 @@ public static class Scenes
 		Animator(durations, "FreezeDuration", 8);
 		TextMesh timeLeft = Hidden(Text("TimeLeftText", hud, "", 0, 11).gameObject).GetComponent<TextMesh>();
 
-		GameObject freeze = Button("btnFreeze", hud, -5, -13, hud, "");
-		freeze.GetComponent<Button>().target = freeze;
-		freeze.GetComponent<Button>().message = "FreezeButtonAction";
+		GameObject freeze = PowerButton("btnFreeze", hud, -5, "FreezeButtonAction");
 		freeze.AddComponent<Rigidbody2D>().isKinematic = true;
 		FreezeSpecialPowerScript freezePower = freeze.AddComponent<FreezeSpecialPowerScript>();
-		GameObject freezeImage = Hidden(Sprite("freezeImage", freeze));
-		freezeImage.transform.position = new Vector3(0, 0, 0);
-		freezeImage.transform.localScale = new Vector3(0.01f, 0.01f, 1);
-		BoxCollider2D freezeArea = freezeImage.AddComponent<BoxCollider2D>();
-		freezeArea.size = new Vector2(60, 40);
-		freezeArea.isTrigger = true;
-		freezePower.freezeImage = freezeImage;
+		freezePower.freezeImage = PowerArea("freezeImage", freeze, new Vector3(0, 0, 0), new Vector2(60, 40));
 		freezePower.freezeDurations = durations;
 		freezePower.TimeLeftText = timeLeft;
 
-		GameObject shield = Button("btnShield", hud, 0, -13, hud, "");
-		shield.GetComponent<Button>().target = shield;
-		shield.GetComponent<Button>().message = "ShieldButtonAction";
+		GameObject shield = PowerButton("btnShield", hud, 0, "ShieldButtonAction");
 		shield.AddComponent<Rigidbody2D>().isKinematic = true;
 		ShieldSpecialPowerScript shieldPower = shield.AddComponent<ShieldSpecialPowerScript>();
-		GameObject shieldImage = Hidden(Sprite("shieldImage", shield));
 		// The shield covers the hero's column, wherever its start height puts it.
-		shieldImage.transform.position = new Vector3(-20, -1, 0);
-		shieldImage.transform.localScale = new Vector3(0.01f, 0.01f, 1);
-		BoxCollider2D shieldArea = shieldImage.AddComponent<BoxCollider2D>();
-		shieldArea.size = new Vector2(8, 30);
-		shieldArea.isTrigger = true;
-		shieldPower.shieldImage = shieldImage;
+		shieldPower.shieldImage = PowerArea("shieldImage", shield, new Vector3(-20, -1, 0), new Vector2(8, 30));
 		shieldPower.freezeDurations = durations;
 		shieldPower.TimeLeftText = timeLeft;
 		shieldPower.overlay = Hidden(Obj("shieldOverlay", shield));
 
-		GameObject mines = Button("btnMines", hud, 5, -13, hud, "");
-		mines.GetComponent<Button>().target = mines;
-		mines.GetComponent<Button>().message = "MinesButtonAction";
+		GameObject mines = PowerButton("btnMines", hud, 5, "MinesButtonAction");
 		MinesSpecialPowerScript minesPower = mines.AddComponent<MinesSpecialPowerScript>();
 		GameObject mine = Hidden(Sprite("Mine", mines));
 		mine.tag = "Mine";
@@ -853,6 +835,26 @@ public static class Scenes
 		go.tag = tag;
 		go.AddComponent<BoxCollider2D>().size = new Vector2(w, h);
 		return go;
+	}
+
+	/// <summary>A special power's button, which sends its message to itself.</summary>
+	static GameObject PowerButton(string name, GameObject hud, float x, string message)
+	{
+		GameObject button = Button(name, hud, x, -13, hud, message);
+		button.GetComponent<Button>().target = button;
+		return button;
+	}
+
+	/// <summary>The area a power covers: hidden, and grown from a dot when the power starts.</summary>
+	static GameObject PowerArea(string name, GameObject button, Vector3 position, Vector2 size)
+	{
+		GameObject area = Hidden(Sprite(name, button));
+		area.transform.position = position;
+		area.transform.localScale = new Vector3(0.01f, 0.01f, 1);
+		BoxCollider2D box = area.AddComponent<BoxCollider2D>();
+		box.size = size;
+		box.isTrigger = true;
+		return area;
 	}
 
 	static AudioSource[] Sounds(int count)
