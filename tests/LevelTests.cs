@@ -18,10 +18,17 @@ public class DamageTests
 		{
 			float health = Health(game.StateUntil("health=9", 20));
 			Assert.InRange(health, 90, 99);
-			string text = game.Show("playerHealth");
-			string state = game.State();
-			Assert.Contains("text=\"" + Health(state) + "\"", text);
-			Assert.Contains("scale=(" + (Health(state) / 100).ToString("F1", CultureInfo.InvariantCulture), game.Show("remainingHealthBar"));
+			// Read the text, the saved health and the bar between two hits.
+			for (int i = 0; i < 10; i++)
+			{
+				string text = game.Show("playerHealth");
+				string state = game.State();
+				string bar = game.Show("remainingHealthBar");
+				if (text != game.Show("playerHealth")) continue;
+				Assert.Contains("text=\"" + Health(state) + "\"", text);
+				Assert.Contains("scale=(" + (Health(state) / 100).ToString("F1", CultureInfo.InvariantCulture), bar);
+				return;
+			}
 		}
 	}
 

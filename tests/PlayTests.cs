@@ -71,7 +71,9 @@ public class PlayTests
 		prefs["GUNSShotGun"] = "ShotGun";
 		using (Game game = InLevel(3, prefs, "press ShotGuns"))
 		{
-			Assert.InRange(ReloadSeconds(game), 0.9, 1.7);
+			// The shotgun's one second, and at most one of its 0.8 second shots' wait; the harpoon's
+			// table would give three seconds.
+			Assert.InRange(ReloadSeconds(game), 0.9, 2.4);
 		}
 	}
 }
