@@ -29,6 +29,7 @@ public class DamageTests
 				Assert.Contains("scale=(" + (Health(state) / 100).ToString("F1", CultureInfo.InvariantCulture), bar);
 				return;
 			}
+			Assert.Fail("health kept changing");
 		}
 	}
 
