@@ -59,8 +59,9 @@ public class PlayTests
 			Assert.True(bullets.Contains("text=\"x5\""), bullets);
 			Assert.Contains("sprite=0/harpoon", game.Show("Bullet(Clone)"));
 			game.Do("release");
+			// Level 3's 1.5 seconds, and at most one 0.5 second shot's wait; level 0 would give 3.
 			double reload = ReloadSeconds(game);
-			Assert.InRange(reload, 1.4, 2.2);
+			Assert.InRange(reload, 1.1, 2.4);
 		}
 	}
 

@@ -16,7 +16,7 @@ public class LevelCompleteTests
 	}
 
 	[Fact]
-	public void AFirstClearOpensTheNextLevelAndPaysInFullAReplayPaysThirtyPercent()
+	public void AFirstClearOpensTheNextLevelAndPaysInFull()
 	{
 		Dictionary<string, string> prefs = PlayTests.Player(3, 3, 3);
 		prefs.Remove("LVL13");
@@ -36,18 +36,23 @@ public class LevelCompleteTests
 			Assert.Contains("[achievements] CgkIkp3y95kKEAIQAQ", game.Output);
 			Assert.Contains("active=True", game.Show("medal3"));
 
-			game.Do("press completeRetryBtn");
-			game.Scene("ep1lvl2");
-			game.ShootUntil("current=LevelComplete", 90);
-			int replayCash = Cash(game);
-			game.WaitFor("PlayHaven:level_complete", 15, game.Output.Split('\n').Length - 1);
-			string replay = game.State();
-			Assert.Equal(Number(state, "coins") + 60 + (int)(replayCash * 0.3f), Number(replay, "coins"));
-			Assert.Equal(Number(state, "gold"), Number(replay, "gold"));
-			Assert.Equal("12", game.Prefs()["TOTAL_KILLED_ENEMIES"]);
-			Assert.Equal("2", game.Prefs()["TOTAL_PLAYED_LEVELS"]);
 			game.Do("press nextBtn");
 			game.Scene("ep1lvl3");
+		}
+	}
+
+	[Fact]
+	public void AReplayPaysThirtyPercentAndNoGold()
+	{
+		using (Game game = PlayTests.InLevel(2, PlayTests.Player(3, 3, 3)))
+		{
+			game.ShootUntil("current=LevelComplete", 90);
+			int cash = Cash(game);
+			game.WaitFor("PlayHaven:level_complete", 15);
+			Assert.Contains("coins=" + (1000 + 60 + (int)(cash * 0.3f)) + " gold=300", game.State());
+			Assert.Equal("1", game.Prefs()["TOTAL_PLAYED_LEVELS"]);
+			game.Do("press completeBackBtn");
+			game.Scene("LevelMenu");
 		}
 	}
 }
