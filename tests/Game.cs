@@ -149,7 +149,8 @@ public sealed class Game : IDisposable
 	public void Quit()
 	{
 		if (process.HasExited) return;
-		Do("quit");
+		// The game may be closing by itself (the back key on the main menu quits).
+		try { Do("quit"); } catch (IOException) { }
 		process.WaitForExit(10000);
 	}
 
