@@ -58,8 +58,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	float clipTime;
 	int frame = -1;
 
-	public bool Playing { get { return playing != null; } }
-	public tk2dSpriteAnimationClip CurrentClip { get { return playing; } }
 
 	public tk2dSpriteAnimationClip GetClipByName(string name)
 	{
@@ -79,8 +77,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 		clipTime = time * (clip == null ? 0f : clip.fps);
 		frame = -1;
 	}
-
-	public void Stop() { playing = null; }
 
 	void Update()
 	{

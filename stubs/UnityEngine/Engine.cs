@@ -310,10 +310,8 @@ namespace UnityEngine
 			float real = lastFrame == DateTime.MinValue ? 0.02f : (float)(now - lastFrame).TotalSeconds;
 			lastFrame = now;
 			if (real > 0.333f) real = 0.333f;
-			Time.unscaledDeltaTime = real;
 			Time.deltaTime = real * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.realtimeSinceStartup += real;
 			frameCount++;
 
 			List<MonoBehaviour> live = new List<MonoBehaviour>();

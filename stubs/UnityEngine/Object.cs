@@ -147,18 +147,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T mine = GetComponent<T>();
-			if (mine != null) return mine;
-			foreach (Transform child in transform)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return null;
-		}
-
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();
@@ -211,7 +199,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public bool CompareTag(string value) { return tag == value; }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -233,12 +220,9 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public bool CompareTag(string value) { return go.tag == value; }
 
 		public AudioSource audio { get { return go.audio; } }
 		public Collider collider { get { return go.collider; } }

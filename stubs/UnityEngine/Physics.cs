@@ -48,7 +48,6 @@ namespace UnityEngine
 		internal bool isEnabled = true;
 		public bool isTrigger;
 		public bool enabled { get { return isEnabled; } set { isEnabled = value; } }
-		public Rigidbody attachedRigidbody { get { return Physics.Body<Rigidbody>(this); } }
 		internal virtual Vector3 Extents { get { return Vector3.zero; } }
 		internal virtual Vector3 Center { get { return Vector3.zero; } }
 
@@ -83,7 +82,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 
 		internal Vector2 Extents
 		{

@@ -11,12 +11,10 @@ namespace UnityEngine
 	{
 		public static float time;
 		public static float deltaTime;
-		public static float unscaledDeltaTime;
-		public static float realtimeSinceStartup;
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -55,7 +53,7 @@ namespace UnityEngine
 		public static int height = 480;
 	}
 
-	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
@@ -69,7 +67,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
@@ -108,16 +105,11 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void Save() { }
 	}
-
-	public class Texture { }
 
 	public class Material
 	{
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public Vector2 mainTextureOffset;
 		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
 		internal Material Copy() { return (Material)MemberwiseClone(); }
@@ -127,7 +119,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -137,7 +128,6 @@ namespace UnityEngine
 		public bool orthographic = true;
 		public float orthographicSize = 240f;
 		public float far = 1000f;
-		public float farClipPlane { get { return far; } }
 
 		public static Camera main
 		{
@@ -155,13 +145,6 @@ namespace UnityEngine
 			return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, c.z + p.z);
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			float unit = 2f * orthographicSize / Screen.height;
-			Vector3 c = transform.position;
-			return new Vector3((p.x - c.x) / unit + Screen.width / 2f, (p.y - c.y) / unit + Screen.height / 2f, p.z - c.z);
-		}
-
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			Vector3 origin = ScreenToWorldPoint(new Vector3(p.x, p.y, 0f));
@@ -169,20 +152,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object { }
-
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public bool mute;
-		public bool loop;
-		public bool playOnAwake;
 		bool playing;
 		public bool isPlaying { get { return playing; } }
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class TextMesh : Component
