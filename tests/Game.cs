@@ -41,6 +41,15 @@ public sealed class Game : IDisposable
 		return game;
 	}
 
+	/// <summary>A game that starts past the main menu, on the level menu.</summary>
+	public static Game OnLevelMenu(Dictionary<string, string> prefs = null)
+	{
+		Game game = OnMainMenu(prefs);
+		game.Do("press Play");
+		game.Scene("LevelMenu");
+		return game;
+	}
+
 	public string Output { get { lock (lines) return string.Join("\n", lines); } }
 
 	int Count { get { lock (lines) return lines.Count; } }

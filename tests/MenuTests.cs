@@ -57,10 +57,8 @@ public class LevelMenuTests
 	[Fact]
 	public void OpenLevelsShowTheirNumberAndStarsAndATapOpensTheUpgradeScreen()
 	{
-		using (Game game = Game.OnMainMenu(Progress()))
+		using (Game game = Game.OnLevelMenu(Progress()))
 		{
-			game.Do("press Play");
-			game.Scene("LevelMenu");
 			Assert.Contains("sprite=0/2 ", game.Show("2"));
 			Assert.Contains("sprite=0/ ", game.Show("4"));
 			Assert.Contains("sprite=6/", game.Show("1-star1"));
@@ -79,10 +77,8 @@ public class LevelMenuTests
 	[Fact]
 	public void SwipesOfMoreThanAHundredPixelsMoveBetweenThePages()
 	{
-		using (Game game = Game.OnMainMenu())
+		using (Game game = Game.OnLevelMenu())
 		{
-			game.Do("press Play");
-			game.Scene("LevelMenu");
 			game.Do("touch 600 240", "drag 550 240", "release");
 			game.Wait(0.5);
 			Assert.Contains("active=True", game.Show("LevelUpTo10"));
@@ -103,18 +99,14 @@ public class LevelMenuTests
 	public void TheFirstPageShownFollowsTheProgress()
 	{
 		Dictionary<string, string> prefs = new Dictionary<string, string> { { "LVL110", "1" } };
-		using (Game game = Game.OnMainMenu(prefs))
+		using (Game game = Game.OnLevelMenu(prefs))
 		{
-			game.Do("press Play");
-			game.Scene("LevelMenu");
 			game.Wait(0.3);
 			Assert.Contains("active=True", game.Show("LevelUpTo10"));
 		}
 		prefs["LVL111"] = "1";
-		using (Game game = Game.OnMainMenu(prefs))
+		using (Game game = Game.OnLevelMenu(prefs))
 		{
-			game.Do("press Play");
-			game.Scene("LevelMenu");
 			game.Wait(0.3);
 			Assert.Contains("active=True", game.Show("LevelUpTo20"));
 		}
@@ -126,10 +118,8 @@ public class BackKeyTests
 	[Fact]
 	public void EachScreensBackGoesWhereOnBackPressedSays()
 	{
-		using (Game game = Game.OnMainMenu())
+		using (Game game = Game.OnLevelMenu())
 		{
-			game.Do("press Play");
-			game.Scene("LevelMenu");
 			game.Do("touch 160 300", "send LevelMenu LevelButtonPress", "release");
 			game.Scene("UpgradeScene");
 			game.Do("back");

@@ -21,9 +21,7 @@ public class PlayTests
 	/// <summary>From the main menu through the level menu and the upgrade screen into a level.</summary>
 	public static Game InLevel(int level, Dictionary<string, string> prefs, params string[] inShop)
 	{
-		Game game = Game.OnMainMenu(prefs);
-		game.Do("press Play");
-		game.Scene("LevelMenu");
+		Game game = Game.OnLevelMenu(prefs);
 		game.Do("touch " + (160 + 120 * (level - 1)) + " 300", "send LevelMenu LevelButtonPress", "release");
 		game.Scene("UpgradeScene");
 		game.Do(inShop);

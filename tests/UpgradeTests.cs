@@ -13,9 +13,7 @@ public class GunShopTests
 
 	public static Game OnUpgradeScreen(Dictionary<string, string> prefs)
 	{
-		Game game = Game.OnMainMenu(prefs);
-		game.Do("press Play");
-		game.Scene("LevelMenu");
+		Game game = Game.OnLevelMenu(prefs);
 		game.Do("touch 160 300", "send LevelMenu LevelButtonPress", "release");
 		game.Scene("UpgradeScene");
 		return game;
