@@ -82,7 +82,9 @@ public class EnemyTests
 	[Fact]
 	public void FishSwimAtTheHeroAndAKillAddsItsCashAndAKill()
 	{
-		using (Game game = PlayTests.InLevel(3, PlayTests.Player()))
+		// The upgraded harpoon, as in the other tests that play against fish, so the kill comes
+		// before the fish wear the hero down.
+		using (Game game = PlayTests.InLevel(3, PlayTests.Player(3, 3, 3)))
 		{
 			game.WaitFor("[scene] lvl3", 1);
 			game.Wait(3);
