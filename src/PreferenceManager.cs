@@ -6,13 +6,11 @@ using UnityEngine;
 public class PreferenceManager
 {
     /// <summary>
-    /// Only a fallback for totalKilledEnemies and the base added in setToTalKilledEnemies; nothing
-    /// shown ever raises it, so each save stores 0 plus Constant.totalEnemies.
+    /// The total totalKilledEnemies returns when nothing is saved yet.
     /// </summary>
     private static int TOTAL_KILLED_ENEMIES = 0;
     /// <summary>
-    /// Counts levels played in this run only; it starts at 0 on each launch, so setPlayedLevel
-    /// writes the session count over the stored total instead of adding to it.
+    /// The total getPlayedLevels returns when nothing is saved yet.
     /// </summary>
     private static int TOTAL_PLAYED_LEVELS = 0;
 
