@@ -11,7 +11,7 @@ public class FuelManager : MonoBehaviour
     private static FuelManager instance;
     private static float fuelValue;
     private static float fuelValuePreviousSession;
-    private static float TimerPerOneFuel = 60f;
+    private static float TimerPerOneFuel = 6f;
 
     // Variables
     public float secondsPlayed;
@@ -166,8 +166,8 @@ public class FuelManager : MonoBehaviour
 	}
 	
 	public static int getTimeToFill(){
-		// Result in milliseconds: missing fuel units times 60 seconds each. For example, 30
-		// missing gives 1 800 000.
+		// Result in milliseconds: missing fuel units times 6 seconds each, as the tank fills in 600
+		// seconds. For example, 30 missing gives 180 000.
 		return (int)((FuelValueMax - FuelValue) * TimerPerOneFuel) * 1000;
 	}
 	

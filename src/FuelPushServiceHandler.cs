@@ -28,8 +28,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))  		{  
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))  
 			{  
-				AndroidJavaClass  NotificationService=new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-				NotificationService.CallStatic("appExit", timeToNotify,Constant.timeToShowPush,string.Empty,string.Empty,string.Empty);
+				using(AndroidJavaClass  NotificationService=new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+					NotificationService.CallStatic("appExit", timeToNotify,Constant.timeToShowPush,string.Empty,string.Empty,string.Empty);
 			}  
 		}
 	}
@@ -37,8 +37,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
 	public void AppResume(){
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))  		{  
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")) {  
-				AndroidJavaClass	NotificationService = new AndroidJavaClass ("com.velmevo.fuelPushManager.MainActivity");
-				NotificationService.CallStatic ("StopService");
+				using(AndroidJavaClass	NotificationService = new AndroidJavaClass ("com.velmevo.fuelPushManager.MainActivity"))
+					NotificationService.CallStatic ("StopService");
 			}  
 		}
 	}

@@ -60,10 +60,9 @@ public class PreferenceManager
     private static int INITIAL_CASH = 500;
     private static int INITIAL_GOLD = 50;
     /// <summary>
-    /// A -1 default means a missile count never saved reads as -1, and the first
-    /// saveHunterWeaponCount(n) stores n - 1.
+    /// The missile count read before any is saved, so the first saveHunterWeaponCount(n) stores n.
     /// </summary>
-    private static int INITIAL_MISISLE_COUNT=-1;
+    private static int INITIAL_MISISLE_COUNT=0;
 
     public static void SaveEpisodeUnlocked(int EpisodeNumber)
     {
@@ -433,13 +432,13 @@ public class PreferenceManager
 
     public static void addFuelCount(int fuelCount)
     {
-        // An unset fuel count reads as -1, so adding 5 to it stores 4.
+        // An unset fuel count reads as 0, so adding 5 to it stores 5.
         PlayerPrefs.SetInt(SharedPreference.GAME_FUEL, GetFuelCount() + fuelCount);
     }
 
     public static int GetFuelCount()
     {
-        return PlayerPrefs.GetInt(SharedPreference.GAME_FUEL, -1);
+        return PlayerPrefs.GetInt(SharedPreference.GAME_FUEL, 0);
     }
 
     public static void addGrenadeCount(int GrenadeCount)
@@ -450,11 +449,10 @@ public class PreferenceManager
     public static int GetGrenadeCount()
     {
         int val = PlayerPrefs.GetInt(SharedPreference.GAME_GRENADE, -1);
-        // When no grenade count is stored this returns the coin total, and addGrenadeCount adds to
-        // that figure.
+        // When no grenade count is stored this returns 0, and addGrenadeCount adds to that figure.
         if (val == -1)
         {
-            return GetGameCoins();
+            return 0;
         }
         else
         {

@@ -12,10 +12,10 @@ public class FuelTests
 		using (Game game = Game.OnMainMenu(prefs))
 		{
 			game.Do("pause");
-			// About 30 units of fuel are missing, 60 seconds each, in milliseconds.
+			// About 30 units of fuel are missing, 6 seconds each (600 for the whole tank), in milliseconds.
 			string exit = game.WaitFor("MainActivity.appExit(", 2);
 			int milliseconds = int.Parse(System.Text.RegularExpressions.Regex.Match(exit, @"appExit\((\d+),").Groups[1].Value);
-			Assert.InRange(milliseconds, 1700000, 1800000);
+			Assert.InRange(milliseconds, 170000, 180000);
 			int from = game.Output.Split('\n').Length - 1;
 			game.Do("resume");
 			game.WaitFor("MainActivity.StopService()", 2, from);
