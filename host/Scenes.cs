@@ -452,6 +452,7 @@ public static class Scenes
 		GameplayScript gameplay = root.AddComponent<GameplayScript>();
 		gameplay.totalCoins = Text("totalCoins", root);
 		gameplay.totalFuel = Text("totalFuel", root);
+		Set(gameplay, "hummingMissileCount", Text("hummingMissileCount", root));
 		gameplay.enemyContainer = Obj("enemyContainer", root);
 
 		GameObject background = Sprite("Background", null, 0, 0);
@@ -574,6 +575,7 @@ public static class Scenes
 		Set(pauseScript, "airstrike", airstrike.GetComponent<AirstrikeScript>());
 		Set(pauseScript, "scores", Text("pauseScores", pausePanel, "", 0, 2));
 		Set(pauseScript, "level", Text("pauseLevel", pausePanel, "", 0, 0));
+		Set(pauseScript, "pauseButton", pause);
 		Set(hudScript, "PausePanel", Hidden(pausePanel));
 
 		GameObject failPanel = Obj("LevelFailPanel", hud);

@@ -42,7 +42,7 @@ public class BikeScript : EnemyCollisionScript  {
 	}
 
 	
-    public void setEnemyStats()
+    public override void setEnemyStats()
     {
         EnemyBO enemy = GetComponent<EnemyBO>();
         int currentLevel = Constant.CURRENT_LEVEL;

@@ -10,7 +10,7 @@ public class GameplayScript : MonoBehaviour
     /// onTankDestroyed and the coroutine in showLevelCompleteDialog.
     /// </summary>
     const float LVLCOMPLETE_DELAY = 2f;
-    TextMesh hummingMissileCount;
+    [SerializeField] TextMesh hummingMissileCount;
 
     public TextMesh totalCoins,totalFuel;
     tk2dSprite Background;

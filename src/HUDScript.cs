@@ -479,9 +479,10 @@ public class HUDScript : MonoBehaviour {
     public void showLevelFailPanel()
     {
 		
-        // The fail panel is ignored once the complete panel is showing. showLevelCompletePanel
-        // makes the same check the other way round, so only one result panel can appear.
-        if(!LevelCompletePanel.activeSelf)
+        // The fail panel is ignored once the level is complete, even before its panel shows.
+        // showLevelCompletePanel makes the same check the other way round, so only one result
+        // panel can appear.
+        if(!LevelCompletePanel.activeSelf && Constant.Current_Scene != Constant.Scenes.LevelComplete)
         {
 
             isTiming = false;
@@ -532,7 +533,7 @@ public class HUDScript : MonoBehaviour {
 		
         // Input is disabled the same way as in showLevelFailPanel, so no shots land after the
         // result is decided.
-        if(!LevelFailPanel.activeSelf)
+        if(!LevelFailPanel.activeSelf && Constant.Current_Scene != Constant.Scenes.LevelFail)
         {
 			isTiming = false;
                 GameObject.Find("btnFire").transform.collider.enabled = false;

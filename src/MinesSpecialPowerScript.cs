@@ -154,6 +154,7 @@ public class MinesSpecialPowerScript : MonoBehaviour
 		
 			    
                 Constant.killCount++;
+                fishKillCountByMines++;
 
                 if( fishKillCountByMines >= 100 )
                 {

@@ -11,7 +11,7 @@ public class PauseScript: MonoBehaviour
 	public GameObject health_inner_bar;
 	public GameObject soundBtn;
 	public GameObject musicBtn;
-	GameObject pauseButton;
+	[SerializeField] GameObject pauseButton;
 	[SerializeField] AirstrikeScript airstrike; 
 	bool isAirstrikePerformed = false;
 	[SerializeField] TextMesh scores;

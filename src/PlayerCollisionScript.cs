@@ -77,7 +77,8 @@ public class PlayerCollisionScript : MonoBehaviour {
 					GameObject.Find("remainingHealthBar").transform.localScale = new Vector3(currentHealth/100,1,1);
 				else if(currentHealth <= 0)
 				{
-					GameObject.Find("remainingHealthBar").transform.localScale = new Vector3(0,1,1);
+					if( GameObject.Find("remainingHealthBar") != null)
+						GameObject.Find("remainingHealthBar").transform.localScale = new Vector3(0,1,1);
 					GameObject.FindGameObjectWithTag("GameRoot").GetComponent<GameplayScript>().hud.showLevelFailPanel();
 					gameObject.collider2D.enabled = false;
 				}

@@ -8,8 +8,8 @@ public class SineWave : MonoBehaviour {
 	
 	void Start()
 	{
-		gameObject.transform.eulerAngles=new Vector3(transform.eulerAngles.x,transform.eulerAngles.y,transform.eulerAngles.z+getAngel());
 		destination = GameObject.FindGameObjectWithTag("Hero");
+		gameObject.transform.eulerAngles=new Vector3(transform.eulerAngles.x,transform.eulerAngles.y,transform.eulerAngles.z+getAngel());
 		// Captured after the turn, so Update bobs and sways around the turned pose.
 		originalPosition = transform.localPosition;
 		zAngle=transform.eulerAngles.z;

@@ -60,9 +60,7 @@ public abstract class TouchHandler : MonoBehaviour {
     {
         if (cam != null)
         {
-            // Here the screen position is used as a world ray origin straight along +Z, unlike
-            // GetTouchedGameObj, which casts through the camera.
-            RaycastHit[] hit = Physics.RaycastAll(tapPosition, Vector3.forward, cam.far * 2);
+            RaycastHit[] hit = Physics.RaycastAll(cam.ScreenPointToRay(tapPosition), cam.far * 2);
             if (hit.Length > 0)
             {
                 GameObject[] gameObjs = new GameObject[hit.Length];
@@ -120,10 +118,9 @@ public abstract class TouchHandler : MonoBehaviour {
         {
             if (touchStarted || touchIsMoving)
             {
-                // Resets state before OnTouchEnd, so the callback gets the type already reset to
-                // TouchNormal.
-                ResetAllVarOnTouchEnd();
+                // OnTouchEnd gets this touch's type before the state is reset.
                 OnTouchEnd(currMousePos, duration, touchType);
+                ResetAllVarOnTouchEnd();
             }
         }
     }

@@ -175,6 +175,11 @@ public class PauseTests
 			Assert.Contains("timeScale=1", game.State());
 			game.Do("press btnPause", "press retryBtn");
 			game.Scene("lvl3");
+			game.Do("send GameRoot setHummingMissileCount");
+			Assert.Contains("text=\"x 0\"", game.Show("hummingMissileCount"));
+			game.Do("press btnPause", "send PausePanel onResumePressedFromStore");
+			game.Scene("ep1lvl3");
+			Assert.Contains("current=Gameplay", game.State());
 			game.Do("press btnPause", "press menuBtn");
 			game.Scene("LevelMenu");
 		}

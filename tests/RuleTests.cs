@@ -78,6 +78,15 @@ public class RuleTests
 			Assert.Contains("active=False", game.Show("LevelCompletePanel"));
 			Assert.Contains("current=LevelFail", game.State());
 		}
+		using (Game game = PlayTests.InLevel(3, PlayTests.Player()))
+		{
+			game.Do("send HUD showLevelCompletePanel");
+			game.Wait(1);
+			game.Do("send HUD showLevelFailPanel");
+			game.Wait(3.5);
+			Assert.Contains("active=False", game.Show("LevelFailPanel"));
+			Assert.Contains("current=LevelComplete", game.State());
+		}
 	}
 
 	[Fact]
