@@ -22,6 +22,6 @@ public class FishSlhouteMovement : MonoBehaviour {
 		// over 100 seconds.
 		yield return new WaitForSeconds(1.0f);
 		movingFishSilhoute.transform.localPosition = startPos.localPosition;
-		iTween.MoveTo(movingFishSilhoute,new Vector3(endPos.localPosition.x,endPos.localPosition.y,endPos.localPosition.z),100);
+		iTween.MoveTo(movingFishSilhoute,new Vector3(endPos.position.x,endPos.position.y,endPos.position.z),100);
 	}
 }

@@ -87,7 +87,7 @@ public class LevelLoad : MonoBehaviour
 			LevelUpTo20.SetActive(true);
 			LevelUpTo10.SetActive(false);
 			LevelUpTo30.SetActive(false);
-			down = 0;
+			down = 1;
 			current =2;
 
 			Pos10 = LevelUpTo20.transform.position;
@@ -97,6 +97,7 @@ public class LevelLoad : MonoBehaviour
 			LevelUpTo30.SetActive(true);
 			LevelUpTo10.SetActive(false);
 			LevelUpTo20.SetActive(false);
+			down = 2;
 			current =3;
 
 			Pos10 = LevelUpTo30.transform.position;

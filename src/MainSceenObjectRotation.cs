@@ -27,8 +27,8 @@ public class MainSceenObjectRotation : MonoBehaviour {
 			offset = 5;
 		}
 
-		this.transform.localRotation = Quaternion.Euler(new Vector3(this.transform.localRotation.x,
-		                                                            this.transform.localRotation.y,
+		this.transform.localRotation = Quaternion.Euler(new Vector3(this.transform.localEulerAngles.x,
+		                                                            this.transform.localEulerAngles.y,
 		                                                            rotation));
 	}
 }

@@ -72,6 +72,7 @@ public class MoveAnimationHandler : MonoBehaviour
             gameObjsToMov = new GameObject[1];
             gameObjsToMov[0] = gameObject;
         }
+        StartCoroutine(moveObjects());
     }
 
     IEnumerator moveObjects()
@@ -88,6 +89,7 @@ public class MoveAnimationHandler : MonoBehaviour
     public void StartMoveAnimation()
     {
         isObjectDead = false;
+        i = 0;
         timeToMove = totalTime - 2;
         screenWidth = ScreenResolutionHandler.screenWorldWidth;
         screenHeight = ScreenResolutionHandler.screenWorldHeight;
@@ -213,7 +215,7 @@ public class MoveAnimationHandler : MonoBehaviour
         yield return new WaitForSeconds(timeToMove - 3);
 
         // i is a field shared by all coroutines on this object, so the loop runs three times in
-        // total, not per object.
+        // total per run, not per object.
         while (i < 3)
         {
             i++;
@@ -246,13 +248,13 @@ public class MoveAnimationHandler : MonoBehaviour
         {
             if (movEndFunction != null && movEndFunction != string.Empty)
             {
-                // The message goes only when the count equals the object count, i.e. on the
-                // callback after one per object, and never again afterwards.
+                // The message goes once one callback per object has come, and never again
+                // afterwards.
+                callBackCount++;
                 if (callBackCount == gameObjsToMov.Length)
                 {
                     movEndGameObj.SendMessage(movEndFunction);
                 }
-                callBackCount++;
             }
         }
     }

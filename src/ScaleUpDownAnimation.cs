@@ -22,7 +22,7 @@ public class ScaleUpDownAnimation : MonoBehaviour {
             scale = 1.1f;
             offset = -1;
         }
-        else if (scale < 1.0f) {
+        else if (scale < 0.8f) {
             scale = 0.8f;
             offset = 1;
         }

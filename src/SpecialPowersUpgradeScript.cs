@@ -133,11 +133,13 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 	void UpdateFreezeData ()
 	{
 		// Shows the seconds for the current level and, below level 3, the gain from the next
-		// level. For example, 5 and 8 seconds show "+3".
+		// level. For example, 5 and 8 seconds show "+3". At level 3 no gain is shown.
 		numberOfSecValue.text = FreezeSpecialPower.getNumOfSecValue (upgradeLevel).ToString ();
 		//displays the increment value in text next to Sec value
 		if(upgradeLevel<3)
 		numberOfSecValueToAdd.text = "+" + (FreezeSpecialPower.getNumOfSecValue (upgradeLevel+1) - FreezeSpecialPower.getNumOfSecValue (upgradeLevel)).ToString ();
+		else
+		numberOfSecValueToAdd.text = "";
 	}
 	
 	
@@ -146,6 +148,8 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 		numberOfSecValue.text = ShieldSpecialPower.getNumOfSecValue (upgradeLevel).ToString ();
 		if(upgradeLevel<3)
 		numberOfSecValueToAdd.text = "+" + (ShieldSpecialPower.getNumOfSecValue (upgradeLevel+1) - ShieldSpecialPower.getNumOfSecValue (upgradeLevel)).ToString ();
+		else
+		numberOfSecValueToAdd.text = "";
 			
 	}
 	
@@ -154,6 +158,8 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 		numberOfSecValue.text = MineSpecialPower.getNumOfSecValue (upgradeLevel).ToString ();
 		if(upgradeLevel<3)
 		numberOfSecValueToAdd.text = "+" + (MineSpecialPower.getNumOfSecValue (upgradeLevel+1) - MineSpecialPower.getNumOfSecValue (upgradeLevel)).ToString ();
+		else
+		numberOfSecValueToAdd.text = "";
 			
 	}
 	
@@ -200,7 +206,7 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 	void FreezePowerClicked ()
 	{
 		hideAllTiks ();
-		tikFreeze.SetActive (false);
+		tikFreeze.SetActive (true);
 		
 		powerName.text = "Freeze Wave";
 		powerDetail.text = "Special weapon to freeze " + Environment.NewLine + "the underwater attack.";
@@ -224,7 +230,7 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 	void ShieldPowerClicked ()
 	{
 		hideAllTiks ();
-		tikShield.SetActive (false);
+		tikShield.SetActive (true);
 		
 		PowerImage.GetComponent<tk2dSprite> ().SetSprite (23);
 		
@@ -244,7 +250,7 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 	void MinesPowerClicked ()
 	{
 		hideAllTiks ();
-		tikMines.SetActive (false);
+		tikMines.SetActive (true);
 		
 		PowerImage.GetComponent<tk2dSprite> ().SetSprite (17);
 		Constant.selectedPowerName = Constant.Powers.Mine.ToString ();

@@ -70,6 +70,9 @@ public class StorePurchaseGunScript : MonoBehaviour
 		totalCash = PreferenceManager.GetGameGold ();
 		enablePurchasedGuns ();
 		enablePurchasedPowers ();
+		// The harpoon is always the default selection on entry. It is chosen before the tutorial
+		// state below, so updateMaxButton does not open the buttons that the tutorial locks.
+		HarpoonGunClicked();
 		// Tutorial state decides which buttons can be tapped. Step 1 not played: all upgrade
 		// buttons are locked and only TutorialButton works. Step 1 played but step -1 not: Next is
 		// locked and only attack is open, because disableColliders enables its third argument.
@@ -86,9 +89,6 @@ public class StorePurchaseGunScript : MonoBehaviour
 			enableAllColliders();
 			GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().tutorialPanel.SetActive(false);
 		}
-		// Runs last, so the upgrade or purchase panel reflects guns and tutorial state already set
-		// above. The harpoon is always the default selection on entry.
-		HarpoonGunClicked();
 	}
 	private void enablePurchasedGuns(){		
 		// The harpoon is always marked as purchased and equipped, so it never shows a buy panel.
@@ -107,6 +107,9 @@ public class StorePurchaseGunScript : MonoBehaviour
 		}
 		if(!PreferenceManager.getPurchasedGunItem(Constant.Gun.AssaultRifle).Equals("NO")){
 			Assault.transform.FindChild("overlay").gameObject.SetActive(false);
+		}
+		if(!PreferenceManager.getPurchasedGunItem(Constant.Gun.AutomaticShotGun).Equals("NO")){
+			AutomaticShotGun.transform.FindChild("overlay").gameObject.SetActive(false);
 		}
 	}
 	private void enablePurchasedPowers(){
@@ -241,11 +244,12 @@ public class StorePurchaseGunScript : MonoBehaviour
 	public void PurchaseEnergyDialogYesBtnAction(){
 		if (PreferenceManager.GetGameGold () >= 100) {
 					PreferenceManager.addGameGold (-100);
+					totalCash = totalCash - 100;
 					PreferenceManager.setFuelValue (1);
 					PurchaseEnergyDialog.SetActive (false);
 
 					if (GameObject.Find ("HealthBar") != null) {
-							GameObject.Find ("HealthBar").transform.localScale = new Vector3 (1, 1, 1);
+							GameObject.Find ("HealthBar").transform.localScale = new Vector3 (PreferenceManager.getPlayerHealth () / 100f, 1, 1);
 					}
 					if (GameObject.Find ("TopBar") != null) {
 							GameObject.Find ("TopBar").GetComponent<TopBarScript> ().setGameData ();
@@ -408,6 +412,9 @@ public class StorePurchaseGunScript : MonoBehaviour
 		}else{
 			attackBtn.GetComponent<tk2dSprite>().SetSprite(12);
 			attackBtn.transform.collider.enabled = true;
+			Color color = attackBtn.transform.GetComponent<tk2dSprite>().color;
+			color.a = 1f;
+			attackBtn.transform.GetComponent<tk2dSprite>().color = color;
 		}
 		if(PreferenceManager.getAmmoUpgradeData(gunType)==3){
 			AmmoBtn.GetComponent<tk2dSprite>().SetSprite(6);
@@ -418,6 +425,9 @@ public class StorePurchaseGunScript : MonoBehaviour
 		}else{
 			AmmoBtn.GetComponent<tk2dSprite>().SetSprite(12);
 			AmmoBtn.transform.collider.enabled = true;
+			Color color = AmmoBtn.transform.GetComponent<tk2dSprite>().color;
+			color.a = 1f;
+			AmmoBtn.transform.GetComponent<tk2dSprite>().color = color;
 		}
 		if(PreferenceManager.getReloadTimeUpgradeData(gunType)==3){
 			ReloadBtn.GetComponent<tk2dSprite>().SetSprite(6);
@@ -428,6 +438,9 @@ public class StorePurchaseGunScript : MonoBehaviour
 		}else{
 			ReloadBtn.transform.collider.enabled = true;
 			ReloadBtn.GetComponent<tk2dSprite>().SetSprite(12);
+			Color color = ReloadBtn.transform.GetComponent<tk2dSprite>().color;
+			color.a = 1f;
+			ReloadBtn.transform.GetComponent<tk2dSprite>().color = color;
 		}
 	}
 	/// <summary>
@@ -627,23 +640,23 @@ public class StorePurchaseGunScript : MonoBehaviour
 			AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_ALL_GUNS");
 			
 			// This check runs only at the moment the count reaches or stays at 5. It compares each
-			// listed gun's attack, ammo and reload levels with exactly 2, not with the maximum of
-			// 3 that updateMaxButton uses.
-			if((PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.HarpoonGun) == 2) &&
-			   (PreferenceManager.getAmmoUpgradeData(Constant.Gun.HarpoonGun) == 2) &&
-			   (PreferenceManager.getAttackUpgradeData(Constant.Gun.HarpoonGun) == 2) &&
-				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.AssaultRifle) == 2) &&
-				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.AssaultRifle) == 2) &&
-				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.AssaultRifle) == 2) &&
-						  (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.Pistol) == 2) &&
-					      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.Pistol) == 2) &&
-					      (PreferenceManager.getAttackUpgradeData(Constant.Gun.Pistol) == 2) &&
-				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.SubMachineGun) == 2) &&
-				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.SubMachineGun) == 2) &&
-				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.SubMachineGun) == 2) &&
-				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.ShotGun) == 2) &&
-				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.ShotGun) == 2) &&
-				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.ShotGun) == 2) )
+			// listed gun's attack, ammo and reload levels with the maximum of 3 that
+			// updateMaxButton uses.
+			if((PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.HarpoonGun) == 3) &&
+			   (PreferenceManager.getAmmoUpgradeData(Constant.Gun.HarpoonGun) == 3) &&
+			   (PreferenceManager.getAttackUpgradeData(Constant.Gun.HarpoonGun) == 3) &&
+				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.AssaultRifle) == 3) &&
+				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.AssaultRifle) == 3) &&
+				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.AssaultRifle) == 3) &&
+						  (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.Pistol) == 3) &&
+					      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.Pistol) == 3) &&
+					      (PreferenceManager.getAttackUpgradeData(Constant.Gun.Pistol) == 3) &&
+				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.SubMachineGun) == 3) &&
+				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.SubMachineGun) == 3) &&
+				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.SubMachineGun) == 3) &&
+				      (PreferenceManager.getReloadTimeUpgradeData(Constant.Gun.ShotGun) == 3) &&
+				      (PreferenceManager.getAmmoUpgradeData(Constant.Gun.ShotGun) == 3) &&
+				      (PreferenceManager.getAttackUpgradeData(Constant.Gun.ShotGun) == 3) )
 				{
 				AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_ALL_UPGRADED");
 				}

@@ -109,6 +109,19 @@ public class LevelMenuTests
 		{
 			game.Wait(0.3);
 			Assert.Contains("active=True", game.Show("LevelUpTo20"));
+			game.Do("touch 600 240", "drag 400 240", "release");
+			game.Wait(0.5);
+			Assert.Contains("active=True", game.Show("LevelUpTo30"));
+		}
+		prefs["LVL121"] = "1";
+		using (Game game = Game.OnLevelMenu(prefs))
+		{
+			game.Wait(0.3);
+			game.Do("touch 400 240", "drag 600 240", "release");
+			game.Wait(0.5);
+			game.Do("touch 600 240", "drag 400 240", "release");
+			game.Wait(0.5);
+			Assert.Contains("active=True", game.Show("LevelUpTo30"));
 		}
 	}
 }

@@ -31,8 +31,10 @@ public class PieceTests
 			Assert.Contains("active=True", game.Show("ragdoll2"));
 			Assert.DoesNotContain("pos=(14.0, -12.0", game.Show("Civilian2"));
 			string knife = game.Show("Knife");
+			string bike = game.Show("Bike");
 			game.Wait(0.5);
 			Assert.Equal(Game.ScreenPoint(knife), Game.ScreenPoint(game.Show("Knife")));
+			Assert.NotEqual(bike, game.Show("Bike"));
 			game.ShootUntil("kills=1", 15);
 			game.Wait(1);
 			Assert.Contains("PirhanaTNT: none", game.Show("PirhanaTNT"));
@@ -70,11 +72,13 @@ public class PieceTests
 			game.Wait(1.2);
 			string silhouette = game.Show("silhouette");
 			string starfish = game.Show("starfish");
+			string fish = game.Show("fish");
 			game.Wait(0.15);
 			string starfishLater = game.Show("starfish");
 			game.Wait(0.15);
 			Assert.NotEqual(silhouette, game.Show("silhouette"));
 			Assert.False(starfish == starfishLater && starfishLater == game.Show("starfish"));
+			Assert.NotEqual(fish, game.Show("fish"));
 		}
 		using (Game game = Game.OnMainMenu())
 		{

@@ -33,6 +33,7 @@ public class TutorialTests
 		using (Game game = GunShopTests.OnUpgradeScreen(prefs))
 		{
 			Assert.Contains("active=True", game.Show("tutorialPanel"));
+			Assert.Contains("collider=False", game.Show("AmmoBtn"));
 			foreach (string button in new[] { "attackBtn", "AmmoBtn", "ReloadBtn" })
 			{
 				game.Do("press NextButton");

@@ -100,6 +100,9 @@ public class GunShopTests
 			game.Do("press PurchaseEnergyDialogYes");
 			Assert.Contains("gold=50 fuel=1.000", game.State());
 			Assert.Contains("scene=UpgradeScene", game.State());
+			game.Do("press SubMachine", "press GunBuyButton");
+			Assert.Contains("out of Gold", game.Show("DialogPanelText"));
+			Assert.Contains("gold=50", game.State());
 		}
 	}
 }
