@@ -19,8 +19,8 @@ public class FireGernade : MonoBehaviour {
     /// </summary>
     public void onGernadePressed(){
         gernade.SetActive(true);
-        GameObject s = GameObject.FindGameObjectWithTag("enemy");
-        gernade.transform.localPosition = s.transform.localPosition;
+        GameObject enemy = GameObject.FindGameObjectWithTag("enemy");
+        gernade.transform.localPosition = enemy.transform.localPosition;
        
     }
 

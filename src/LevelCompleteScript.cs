@@ -478,9 +478,9 @@ public class LevelCompleteScript : MonoBehaviour
 	private void onDoorOpenCloseComplete ()
 	{
 
-		Vector3 da = new Vector3(-45, 50, -1);
+		Vector3 amount = new Vector3(-45, 50, -1);
 		Hashtable hs = new Hashtable();
-		hs.Add("amount", da);
+		hs.Add("amount", amount);
 		hs.Add("time", 1);
 		hs.Add("oncompletetarget", this.gameObject);
 		hs.Add("oncomplete", "onDoorOpenCloseComplete");

@@ -34,9 +34,9 @@ public class PirhanaFish : EnemyCollisionScript
 	private void changeFishDirectionAndAngle()
 	{
 		this.gameObject.transform.localPosition = new Vector3 (this.transform.localPosition.x, this.transform.localPosition.y-1f, this.transform.localPosition.z);
-		float f = UnityEngine.Random.Range(2f, 4f);
+		float bobHeight = UnityEngine.Random.Range(2f, 4f);
 		
-		iTween.MoveTo(this.gameObject, iTween.Hash("y",this.gameObject.transform.localPosition.y + f, "looptype", iTween.LoopType.pingPong,
+		iTween.MoveTo(this.gameObject, iTween.Hash("y",this.gameObject.transform.localPosition.y + bobHeight, "looptype", iTween.LoopType.pingPong,
 		                                    "islocal", true, "easetype", iTween.EaseType.linear, "time", 1f));
 		this.gameObject.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x, this.transform.eulerAngles.y,  this.transform.eulerAngles.z + 5);
 		iTween.RotateTo (this.gameObject,iTween.Hash("z",gameObject.transform.localRotation.eulerAngles.z - 10, "looptype", iTween.LoopType.pingPong,

@@ -488,10 +488,10 @@ public class PreferenceManager
 
     public static bool getHasTutorialPlayed()
     {
-        return tutorialIntFun() == 1 ? true : false;
+        return getTutorialPlayedValue() == 1 ? true : false;
     }
 
-    public static int tutorialIntFun()
+    public static int getTutorialPlayedValue()
     {
         return PlayerPrefs.GetInt("Tutorial", 0);
     }

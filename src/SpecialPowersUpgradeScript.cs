@@ -56,21 +56,21 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 	/// </summary>
 	void upgradeSpecialPowerInfo (Constant.Powers powerType)
 	{
-		int num = 0;
+		int price = 0;
 		//gamecoin values for upgrading power information
 		if (powerType.Equals (Constant.Powers.Freeze)) {
-			num = FreezeSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = FreezeSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		} else 
 		if (powerType.Equals (Constant.Powers.Shield)) {
-			num = ShieldSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = ShieldSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		} else 
 		if (powerType.Equals (Constant.Powers.Mine)) {
-			num = MineSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = MineSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		}
 		// Coins are deducted first and the new level saved. Then the top bar and the panel are
 		// refreshed from the saved values.
-		if (num != 0 && num <= PreferenceManager.GetGameCoins()) {
-			PreferenceManager.addGameCoins (-num);
+		if (price != 0 && price <= PreferenceManager.GetGameCoins()) {
+			PreferenceManager.addGameCoins (-price);
 			PreferenceManager.setSpecialPowersUpgradeData (powerType, upgradeLevel + 1);
 			GameObject.Find ("TopBar").GetComponent<TopBarScript> ().setGameData ();
 			// Reloads upgradeLevel from preferences, so the price and bars now show the next
@@ -106,25 +106,25 @@ public class SpecialPowersUpgradeScript : MonoBehaviour
 
 
 	void setPriceForPower (Constant.Powers powerType) {
-		int num = 0;
+		int price = 0;
 		//gamecoin values for upgrading power price
 		if (powerType.Equals (Constant.Powers.Freeze)) {
-			// No next price exists past level 3. num stays 0 and the price label is hidden.
+			// No next price exists past level 3, so price stays 0 and the price label is hidden.
 			if(upgradeLevel+1<=3)
-			num = FreezeSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = FreezeSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		} else 
 		if (powerType.Equals (Constant.Powers.Shield)) {
 			if(upgradeLevel+1<=3)
-			num = ShieldSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = ShieldSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		} else 
 		if (powerType.Equals (Constant.Powers.Mine)) {
 			if(upgradeLevel+1<=3)
-			num = MineSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
+			price = MineSpecialPower.getNumOfSecPriceValue (upgradeLevel + 1);
 		}
 		
-		if (num > 0) {
+		if (price > 0) {
 			noOfSecPrice.gameObject.SetActive (true);
-			noOfSecPrice.text = num.ToString ();
+			noOfSecPrice.text = price.ToString ();
 		} else {
 			noOfSecPrice.gameObject.SetActive (false);
 		}

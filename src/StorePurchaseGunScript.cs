@@ -514,13 +514,13 @@ public class StorePurchaseGunScript : MonoBehaviour
 	/// The first two objects lose their collider and pulse animation, and the third gains both.
 	/// Argument order therefore picks the one button the tutorial wants tapped next.
 	/// </summary>
-	private void disableColliders(GameObject obj1,GameObject obj2,GameObject obj3){
-		obj1.transform.collider.enabled = false;
-		obj1.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = false;
-		obj2.transform.collider.enabled = false;
-		obj2.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = false;
-		obj3.transform.collider.enabled = true;
-		obj3.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = true;
+	private void disableColliders(GameObject lockedButton,GameObject otherLockedButton,GameObject nextButton){
+		lockedButton.transform.collider.enabled = false;
+		lockedButton.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = false;
+		otherLockedButton.transform.collider.enabled = false;
+		otherLockedButton.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = false;
+		nextButton.transform.collider.enabled = true;
+		nextButton.transform.GetComponent<ScaleUpDownAnimationDone>().enabled = true;
 	}
 	/// <summary>
 	/// Buying applies only to guns stored as "NO". An owned gun falls through without any action,
