@@ -74,8 +74,8 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 		// Running sum of the weights; e.g. weights {5,3,2} give {5,8,10} with a total of 10.
 		int k=0;
 		commulativeSpawnProbability=0;
-		foreach(float i in EnemyProbabilityInLevel){
-			commulativeSpawnProbability+=i;
+		foreach(float weight in EnemyProbabilityInLevel){
+			commulativeSpawnProbability+=weight;
 			cumulativeProbability[k]=commulativeSpawnProbability;
 			k++;			
 		}
@@ -105,8 +105,8 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 		// Must follow every weight change so that getUnit draws against the current totals.
 		commulativeSpawnProbability=0;
 		int k=0;
-		foreach(float i in EnemyProbabilityInLevel){
-			commulativeSpawnProbability+=i;
+		foreach(float weight in EnemyProbabilityInLevel){
+			commulativeSpawnProbability+=weight;
 			cumulativeProbability[k]=commulativeSpawnProbability;
 			k++;
 		}
@@ -290,7 +290,7 @@ public class EnemySpawnerScriptCSS : MonoBehaviour {
 		{
 			// These are integer ranges: x shifts by -2.5 to 6.5, y by whole steps from -5 to 4,
 			// and z by 0 or -1.
-			float offsetX = (float)Random.Range(0, 10) - 2.5f;
+			float offsetX = Random.Range(0, 10) - 2.5f;
 			float offsetY = Random.Range(0, 10) - 5;
 			float offsetZ = -Random.Range(0, 2);
 			enemySpawned.transform.localPosition = new Vector3(enemySpawned.transform.localPosition.x + offsetX, enemySpawned.transform.localPosition.y + offsetY, enemySpawned.transform.localPosition.z + offsetZ);
