@@ -248,7 +248,7 @@ public class Bullet : MonoBehaviour
 	// rotates the bullet based on the velocity
 	private void bulletRotation()
 	{
-		Vector3 velocity = (Vector3)gameObject.rigidbody2D.velocity;
+		Vector3 velocity = gameObject.rigidbody2D.velocity;
 		// Atan2 of the velocity gives the heading in degrees, so the sprite faces its direction of
 		// travel. At zero velocity the angle is 0.
 		float angle = Mathf.Atan2(velocity.y, velocity.x) * Mathf.Rad2Deg;

@@ -417,7 +417,7 @@ public class HUDScript : MonoBehaviour {
             {
 
                 GameObject go = GameObject.Find("inner_health_bar");
-                go.transform.localScale = new Vector3((float)PreferenceManager.getFuelValue(), 1f, 1f);
+                go.transform.localScale = new Vector3(PreferenceManager.getFuelValue(), 1f, 1f);
             }
 
         }

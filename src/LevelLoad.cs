@@ -159,7 +159,7 @@ public class LevelLoad : MonoBehaviour
 		{
 
 			// Update Level
-			Constant.CURRENT_LEVEL = (int)level;
+			Constant.CURRENT_LEVEL = level;
 			Constant.isLevelSelected = true;
 			Application.LoadLevel(Constant.SceneNames.UpgradeScene);
 		}

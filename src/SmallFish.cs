@@ -35,7 +35,7 @@ public class SmallFish : EnemyCollisionScript {
 		// Drops 1 unit, then ping-pongs up a random 2 to 4 units, one second per leg.
 		gameObject.transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y-1, transform.localPosition.z);
 
-		float position = Random.Range(2.0f,(float)4);
+		float position = Random.Range(2.0f,4f);
 		iTween.MoveTo (gameObject, iTween.Hash ("y", gameObject.transform.localPosition.y + position, "looptype", iTween.LoopType.pingPong, "islocal", true, "easetype", iTween.EaseType.linear, "time", 1.0f));
 
 		// Tilting +5 and then swinging to 10 below that rocks the fish between +5 and -5 of its
