@@ -12,7 +12,6 @@ public class Player
 {
 	const float FrameSeconds = 1f / 30f;
 	DateTime waitUntil = DateTime.MinValue;
-	bool pointerDown;
 	public bool quit;
 
 	/// <summary>Starts the player on the given preferences file and builds the splash scene.</summary>
@@ -62,9 +61,9 @@ public class Player
 				case "wait": waitUntil = DateTime.Now.AddSeconds(Number(words[1])); break;
 				case "press": Press(words[1]); break;
 				case "send": Send(words); break;
-				case "touch": Pointer(words, true); break;
-				case "drag": Pointer(words, true); break;
-				case "release": Input.SetPointer(Input.mousePosition, false); pointerDown = false; break;
+				case "touch": Pointer(words); break;
+				case "drag": Pointer(words); break;
+				case "release": Input.SetPointer(Input.mousePosition, false); break;
 				case "tap": Tap(Number(words[1]), Number(words[2])); break;
 				case "back": Input.ReleaseKey(KeyCode.Escape); break;
 				case "pause": Engine.Broadcast("OnApplicationPause", true); break;
@@ -82,10 +81,9 @@ public class Player
 		}
 	}
 
-	void Pointer(string[] words, bool down)
+	void Pointer(string[] words)
 	{
-		Input.SetPointer(new Vector3(Number(words[1]), Number(words[2]), 0), down);
-		pointerDown = down;
+		Input.SetPointer(new Vector3(Number(words[1]), Number(words[2]), 0), true);
 	}
 
 	/// <summary>A tap presses the topmost button under the point, as a finger does.</summary>
